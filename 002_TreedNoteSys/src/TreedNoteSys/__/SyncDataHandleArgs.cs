@@ -1,0 +1,3 @@
+namespace Selvetix.TreedNote.WinPc.Sys {
+    public delegate void SyncDataHandler(SyncDataHandleArgs arg);
+}

@@ -1,0 +1,7 @@
+using Selvetix.TreedNote.Entity;
+
+namespace Selvetix.TreedNote.WinPc.WinUI.Notes
+{
+    public delegate void NoteSelectHandler(NoteSelectHandleArgs arg);
+    public delegate void NoteAddHandler(NoteAddArgs arg);
+}

@@ -1,0 +1,17 @@
+using Selvetix.TreedNote.Entity;
+
+namespace Selvetix.TreedNote.WinPc.WinUI.Notes
+{
+    public enum emItemDateType
+    {
+        /// <summary>
+        /// 笔记
+        /// </summary>
+        Note = 0,
+
+        /// <summary>
+        /// 标签
+        /// </summary>
+        Tag = 1
+    }
+}

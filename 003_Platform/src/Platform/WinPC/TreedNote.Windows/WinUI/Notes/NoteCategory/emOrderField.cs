@@ -1,0 +1,11 @@
+using Selvetix.TreedNote.Entity;
+
+namespace Selvetix.TreedNote.WinPc.WinUI.Notes
+{
+    public enum emOrderField
+    {
+        Title = 0,
+        LastEdit = 1,
+        SortNumber = 2
+    }
+}
