@@ -5,7 +5,7 @@ namespace Selvetix.TreedNote.WinPc.Entity
     public sealed class Annex
     {
         public const String ATT_ANNEX_TAG = "attAnnex";
-        public const String ANNEX_DIR = "\\annex\\";
+        public const String ANNEX_DIR = "/annex/";
         private String fileId = "";
         private String fileName = "";
         private String noteId = "";

@@ -21,7 +21,7 @@ namespace Selvetix.TreedNote.WinPc.Entity
         {
             try
             {
-                File.AppendAllText(appPath + "\\log\\log.txt", DateTime.Now.ToString() + "  " + msg + System.Environment.NewLine, Encoding.UTF8);
+                File.AppendAllText(appPath + "/log/log.txt", DateTime.Now.ToString() + "  " + msg + System.Environment.NewLine, Encoding.UTF8);
             }
             catch { }
         }

@@ -296,7 +296,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
         public bool AddNote(Note note)
         {
             note.NoteId = ConfigSys.GetGuid();
-            note.NoteType = emNoteType.Content;
+            note.NoteType = emNoteType.Note;
 
             SetTags(note);
             DateTime now = DateTimeSys.ToUtcTime(DateTime.Now);

@@ -23,6 +23,7 @@ namespace Selvetix.TreedNote.WinPc.Sys {
         Merge, 
 
         FolderOrTagNoteSumChange, 
+        NoteOrTagNoteSumChange,
     }
     public sealed class NoteHandleArgs : System.EventArgs {
         public Note mNote;     public emNoteHandleType handleType;

@@ -65,7 +65,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
         }
         public bool InitNewDb()
         {
-            string fileName = Log.AppPath + @"\bin\initNew.sql";
+            string fileName = Log.AppPath + @"/bin/initNew.sql";
             if (!File.Exists(fileName))
             {
                 return false;

@@ -738,7 +738,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
         public IList<Note> GetLately(int sum)
         {
             var r = DAHelper.GetDataReader(GetSelectListSql() + " and NoteType=" +
-                ((int)emNoteType.TreeNode).ToString("D") +" Order by LastEditTime desc limit 0," + sum + ";");
+                ((int)emNoteType.Note).ToString("D") +" Order by LastEditTime desc limit 0," + sum + ";");
             return BuildNoteList(r);
         }
 
@@ -831,7 +831,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
         {
             var d = new Dictionary<string, int>();
             var r = DAHelper.GetDataReader("select count(*) as c,TagId from NoteLinkTag as tt inner join Note as t on tt.NoteId=t.NoteId" +
-                " where t.NoteType=" + ((int)emNoteType.TreeNode).ToString("D") + " and t.IsDel=0 group by TagId;");
+                " where t.NoteType=" + ((int)emNoteType.Note).ToString("D") + " and t.IsDel=0 group by TagId;");
             while (r.Read())
             {
                 d.Add(r.GetString(1), r.GetInt32(0));
@@ -892,7 +892,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
                     sql = "select count(*) from Note where IsDel=0 and NoteType=" + ((int)emNoteType.Folder).ToString("D") + ";";
                     break;
                 default:
-                    sql = "select count(*) from Note where IsDel=0 and NoteType=" + ((int)emNoteType.TreeNode).ToString("D") + ";";
+                    sql = "select count(*) from Note where IsDel=0 and NoteType=" + ((int)emNoteType.Note).ToString("D") + ";";
                     break;
             }
             var result = DAHelper.ExecScalar(sql).ToString();
