@@ -437,6 +437,10 @@ namespace Selvetix.TreedNote.WinPc.Sys
                         BeginNextSyncData();
                     }
                 }
+                else
+                {
+                    isInSync = false;
+                }
                 if (syncDataCompleted != null)
                 {
                     syncDataCompleted(arg);
