@@ -52,7 +52,7 @@ namespace TreedNoteServer
                         Text(res, store.Sync(r.ReadToEnd()));
                     break;
                 case "/verify":
-                    Text(res, string.IsNullOrWhiteSpace(q["em"]) ? "-1&null" : "3&null");
+                    Text(res, string.IsNullOrWhiteSpace(q["em"]) ? "-1&null" : "1&null");
                     break;
                 case "/annex/files":
                     AnnexFiles(res, AnnexUser(q["u"]), q["beginTime"] ?? "");
@@ -66,6 +66,8 @@ namespace TreedNoteServer
                 case "/invite":
                     if (q["t"] == "enable")
                         Text(res, "1");
+                    else if (q["t"] == "info")
+                        Text(res, "邀请链接：" + req.Url.GetLeftPart(UriPartial.Path) + "?code=" + HttpUtility.UrlEncode(q["em"] ?? ""));
                     else
                         Page(res, "邀请好友", "<p>把小筑笔记推荐给朋友。</p>");
                     break;

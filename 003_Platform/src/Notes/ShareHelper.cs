@@ -254,22 +254,22 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         private void BuildOutHtmlFolder(string path)
         {
             DirectoryInfo di = Directory.CreateDirectory(path);
-            string dirPath = path + "\\css";
+            string dirPath = path + "/css";
             Directory.CreateDirectory(dirPath);
-            File.Copy("out\\css\\bootstrap3.3.7.css", dirPath + "\\bootstrap3.3.7.css", true);
-            File.Copy("out\\css\\summernote.css", dirPath + "\\summernote.css", true);
-            File.Copy("out\\css\\jquery.treeview.css", dirPath + "\\jquery.treeview.css", true);
-            File.Copy("out\\css\\jquery.treeview.js", dirPath + "\\jquery.treeview.js", true);
-            File.Copy("out\\css\\jquery3.2.1.js", dirPath + "\\jquery3.2.1.js", true);
-            File.Copy("out\\css\\jquery.cookie.js", dirPath + "\\jquery.cookie.js", true);
-            File.Copy("out\\css\\file.gif", dirPath + "\\file.gif", true);
-            File.Copy("out\\css\\folder.gif", dirPath + "\\folder.gif", true);
-            File.Copy("out\\css\\folder-closed.gif", dirPath + "\\folder-closed.gif", true);
-            File.Copy("out\\css\\logo108.png", dirPath + "\\logo108.png", true);
-            File.Copy("out\\css\\treeview-default.gif", dirPath + "\\treeview-default.gif", true);
-            File.Copy("out\\css\\treeview-default-line.gif", dirPath + "\\treeview-default-line.gif", true);
-            File.Copy("out\\def.html", dirPath + "\\def.html", true);
-            File.Copy("out\\使用说明.txt", path + "\\使用说明.txt", true);
+            File.Copy("out/css/bootstrap3.3.7.css", dirPath + "/bootstrap3.3.7.css", true);
+            File.Copy("out/css/summernote.css", dirPath + "/summernote.css", true);
+            File.Copy("out/css/jquery.treeview.css", dirPath + "/jquery.treeview.css", true);
+            File.Copy("out/css/jquery.treeview.js", dirPath + "/jquery.treeview.js", true);
+            File.Copy("out/css/jquery3.2.1.js", dirPath + "/jquery3.2.1.js", true);
+            File.Copy("out/css/jquery.cookie.js", dirPath + "/jquery.cookie.js", true);
+            File.Copy("out/css/file.gif", dirPath + "/file.gif", true);
+            File.Copy("out/css/folder.gif", dirPath + "/folder.gif", true);
+            File.Copy("out/css/folder-closed.gif", dirPath + "/folder-closed.gif", true);
+            File.Copy("out/css/logo108.png", dirPath + "/logo108.png", true);
+            File.Copy("out/css/treeview-default.gif", dirPath + "/treeview-default.gif", true);
+            File.Copy("out/css/treeview-default-line.gif", dirPath + "/treeview-default-line.gif", true);
+            File.Copy("out/def.html", dirPath + "/def.html", true);
+            File.Copy("out/使用说明.txt", path + "/使用说明.txt", true);
         }
         /// <summary>
         /// 输出js导航树
@@ -279,7 +279,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         private void OutNavHtm(string parentPath,StringBuilder sb)
         {
             string txt = GetNavHtm().Replace(" %tree%", sb.ToString());
-            File.WriteAllText(parentPath + "\\小筑笔记_导航.html", txt);
+            File.WriteAllText(parentPath + "/小筑笔记_导航.html", txt);
 
         }
 
@@ -296,11 +296,11 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             {
                 //写入树节点
                 //如果是目录，则取出后代放入
-                if (item.NoteType == emNoteType.folder)
+                if (item.NoteType == emNoteType.Folder)
                 {
                     string name = this.GetFileName(item.Title);
                     while (HasSameNameDir(name, parentPath)) { name += '1'; }
-                    string path = parentPath + "\\" + name;
+                    string path = parentPath + "/" + name;
                     Directory.CreateDirectory(path);
                     //开始树节点
                     sbNav.Append("<li><span class='folder'>" + item.Title + "</span>");
@@ -359,8 +359,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             OutNoteOneHtml(note, parentPath, fileName, level);
 
             //开始树节点
-            string htmPath = parentPath + "\\" + fileName+".html";
-            htmPath = htmPath.Replace(rootPath+"\\", "");
+            string htmPath = parentPath + "/" + fileName+".html";
+            htmPath = htmPath.Replace(rootPath+"/", "");
             htmPath = htmPath.Replace("\\", "/");
             sbNav.Append("<li><span class='file'><a href=\"javascript:toSrc('" + htmPath + "')\">"
                 + note.Title + "</a></span>");
@@ -369,7 +369,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             if (li.Count > 0)//写入子目录
             {
                 
-                string path = parentPath + "\\" + fileName;
+                string path = parentPath + "/" + fileName;
                 Directory.CreateDirectory(path);
                 int lev2 = level + 1;
                 sbNav.Append("<ul>");
@@ -417,10 +417,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             //复制附件
             CopyAnnex(body, parentPath);
             //替换html附件节点上的附件路径
-            body = ReplaceAnnexPath(body, @"annex\");
+            body = ReplaceAnnexPath(body, "annex/");
             //生成html文件
             body = ReplaceBodyContent(body, n.Title,this.GetCssPath(level));
-            File.WriteAllText(parentPath + "\\" + fileName + ".html", body);
+            File.WriteAllText(parentPath + "/" + fileName + ".html", body);
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             string annexPath = AnnexUtil.GetAnnexDirPath();
             IList<string> ls = AnnexUtil.GetFilesName(body);
             if (ls == null || ls.Count < 1) return;
-            string aPath = path + "\\annex\\";
+            string aPath = path + "/annex/";
             Directory.CreateDirectory(aPath);
             foreach (string item in ls)
             {
@@ -507,7 +507,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             {
                 if (htmStr == "")
                 {
-                    htmStr = File.ReadAllText(@"out\out.html", Encoding.UTF8);
+                    htmStr = File.ReadAllText("out/out.html", Encoding.UTF8);
                 }
                 return htmStr;
             }
@@ -518,7 +518,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         /// <returns></returns>
         private string GetNavHtm()
         {
-            return File.ReadAllText(@"out\index.html", Encoding.UTF8);
+            return File.ReadAllText("out/index.html", Encoding.UTF8);
         }
         #endregion
 
@@ -894,7 +894,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         /// <returns></returns>
         public string ToTempFile(string fileName,string body)
         {
-            string newFile = Tool.GetTempPath() + "\\"+ fileName + new Random().Next(100) + ".htm";
+            string newFile = Tool.GetTempPath() + "/"+ fileName + new Random().Next(100) + ".htm";
             File.WriteAllText(newFile, body,Encoding.UTF8);
             return newFile;
         }

@@ -24,6 +24,7 @@ namespace Selvetix.TreedNote.WinPc.Sys {
 
         FolderOrTagNoteSumChange, 
         NoteOrTagNoteSumChange,
+        ReDownLoadAnnexs,
     }
     public sealed class NoteHandleArgs : System.EventArgs {
         public Note mNote;     public emNoteHandleType handleType;

@@ -90,8 +90,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Tags
                 return null;
             TreeNode n = new TreeNode(t.Name);
             n.Tag = t;
-            n.ImageIndex = n.SelectedImageIndex = ((t.TagType == emTagType.Dir)) ? 0 : 1;
-            if (t.TagType == emTagType.Dir)
+            n.ImageIndex = n.SelectedImageIndex = ((t.TagType == emTagType.Class)) ? 0 : 1;
+            if (t.TagType == emTagType.Class)
             {
                 n.ForeColor = Color.Gray;
             }
@@ -178,10 +178,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Tags
 
         private void tvMain_BeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
-            if (((Tag)e.Node.Tag).TagType == emTagType.Dir)
+            if (((Tag)e.Node.Tag).TagType == emTagType.Class)
             {
                 e.Cancel = true;
-                Tool.DisFrmMsg("不能选择文件夹", this, Tool.emMsgIcon.Prompting);
+                Tool.DisFrmMsg("不能选择文件夹", this);
             }
         }
     }

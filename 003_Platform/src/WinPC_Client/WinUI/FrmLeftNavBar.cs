@@ -201,7 +201,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         {
             Entity.Tag root = Sys.TagSys.GetByTagIdFromCache("0");
             root.Name = "标签";
-            root.TagType = Entity.emTagType.Root;
+            root.TagType = Entity.emTagType.Class;
             TreeNode node = GetNode(new NavNodeClass(WinUI.Notes.emNoteListType.Tag, null, root));
             tvMain.Nodes.Add(node);
             foreach (Entity.Tag tag in root.GetChilds())
@@ -352,12 +352,12 @@ namespace Selvetix.TreedNote.WinPc.WinUI
                     }
                     else
                     {
-                        if (t.mTag.TagType == Entity.emTagType.Parent)
+                        if (t.mTag.TagType == Entity.emTagType.Tag)
                         {
                             name += " " + t.mTag.NoteSum.ToString();
                         }
                         node.ImageIndex = node.SelectedImageIndex =
-                            t.mTag.TagType == Entity.emTagType.Root ? 1 : 2;
+                            t.mTag.TagType == Entity.emTagType.Class ? 1 : 2;
                     }
                     break;
                 case WinUI.Notes.emNoteListType.Lately:
@@ -426,7 +426,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
 
             tsmiAddChild.Visible = (node.mNodeType == WinUI.Notes.emNoteListType.Folder ||
                 (node.mNodeType == WinUI.Notes.emNoteListType.Tag &&
-                node.mTag.TagType == Entity.emTagType.Root));
+                node.mTag.TagType == Entity.emTagType.Class));
         }
 
         /// <summary>
@@ -690,7 +690,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             }
 
             if (((NavNodeClass)e.Node.Tag).mNodeType == Notes.emNoteListType.Tag &&
-                    ((NavNodeClass)e.Node.Tag).mTag.TagType == Entity.emTagType.Root)
+                    ((NavNodeClass)e.Node.Tag).mTag.TagType == Entity.emTagType.Class)
             {
                 e.Node.Toggle();
             }
@@ -729,7 +729,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             }
             NavNodeClass nc = (NavNodeClass)e.Node.Tag;
             if (nc.mNodeType == Notes.emNoteListType.Tag &&
-                nc.mTag.TagType == Entity.emTagType.Root)
+                nc.mTag.TagType == Entity.emTagType.Class)
             {
                 return;
             }
@@ -893,50 +893,27 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         {
             switch (arg.handleType)
             {
-                case Sys.emNoteHandleType.Add: // 目录和文件影响
-                case Sys.emNoteHandleType.AddCopy:
-                case Sys.emNoteHandleType.Edit:
-                case Sys.emNoteHandleType.Delete:
-                case Sys.emNoteHandleType.Sort:
-                case Sys.emNoteHandleType.Cold:
-                case Sys.emNoteHandleType.ToRecycle:
+                case Sys.emNoteHandleType.FolderAdd: // 目录和文件影响
+                case Sys.emNoteHandleType.NoteAdd:
+                case Sys.emNoteHandleType.FolderEdit:
+                case Sys.emNoteHandleType.NoteEdit:
+                case Sys.emNoteHandleType.Del:
+                case Sys.emNoteHandleType.FolderSort:
+                case Sys.emNoteHandleType.NoteSort:
+                case Sys.emNoteHandleType.Merge:
+                case Sys.emNoteHandleType.FolderToRecycle:
+                case Sys.emNoteHandleType.NoteToRecycle:
+                case Sys.emNoteHandleType.RestoreRecycle:
+                case Sys.emNoteHandleType.FolderOrTagNoteSumChange:
+                case Sys.emNoteHandleType.NoteOrTagNoteSumChange:
                     // 放入回收站，需要重新绑定(文件夹子数目影响）
                     // 重新绑定导航树（选中的结点会被激活，发生绑定列表）
                     this.ReBindTree();
                     break;
-                case Sys.emNoteHandleType.ToPrivacy:
-                    // 放入隐私柜子
-                    tmReBindTree.Stop();
-                    tmReBindTree.Start();
-                    break;
-                case Sys.emNoteHandleType.OpenFile:
-                    // 打开文件，需要重新绑定
-                    tmReBindTree.Stop();
-                    tmReBindTree.Start();
-                    break;
-                case Sys.emNoteHandleType.CoverTag:
+                case Sys.emNoteHandleType.SetTag:
                     // 添加或删除标签 （两者都可以）
                     tmReBindTree.Stop();
                     tmReBindTree.Start();
-                    break;
-                case Sys.emNoteHandleType.DelTag:
-                    tmReBindTree.Stop();
-                    tmReBindTree.Start();
-                    break;
-                case Sys.emNoteHandleType.DelTagCascade:
-                    tmReBindTree.Stop();
-                    tmReBindTree.Start();
-                    break;
-                // 不影响的项
-                case Sys.emNoteHandleType.SortTag:
-                case Sys.emNoteHandleType.Comment:
-                case Sys.emNoteHandleType.CoverAccess:
-                case Sys.emNoteHandleType.RemoveRecycle:
-                case Sys.emNoteHandleType.RemovePrivacy:
-                case Sys.emNoteHandleType.RemovePrivacyAll:
-                // 备忘提示只在编辑提交时触发
-                case Sys.emNoteHandleType.CoverNoteInform:
-                case Sys.emNoteHandleType.DelNoteInform:
                     break;
             }
         }

@@ -797,19 +797,22 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         void NoteSys_NoteHandled(NoteHandleArgs arg)
         {
             if (arg.handleType == emNoteHandleType.Del
-                || arg.handleType == emNoteHandleType.SaveExist
-                || arg.handleType == emNoteHandleType.LoadCmplt
-                || arg.handleType == emNoteHandleType.Move
-                || arg.handleType == emNoteHandleType.Copy
+                || arg.handleType == emNoteHandleType.NoteEdit
+                || arg.handleType == emNoteHandleType.NoteOrTagNoteSumChange
+                || arg.handleType == emNoteHandleType.FolderOrTagNoteSumChange
+                || arg.handleType == emNoteHandleType.NoteAdd
                 || arg.handleType == emNoteHandleType.SetOften
                 || arg.handleType == emNoteHandleType.SetEncrypt
-                || arg.handleType == emNoteHandleType.SetDecrypt
                 || arg.handleType == emNoteHandleType.SetTag
-                || arg.handleType == emNoteHandleType.SetSummary
-                || arg.handleType == emNoteHandleType.SaveAddNew
-                || arg.handleType == emNoteHandleType.Rename
-                || arg.handleType == emNoteHandleType.DelFolder
-                || arg.handleType == emNoteHandleType.SaveFolder)
+                || arg.handleType == emNoteHandleType.SetLevel
+                || arg.handleType == emNoteHandleType.NoteSort
+                || arg.handleType == emNoteHandleType.FolderSort
+                || arg.handleType == emNoteHandleType.Merge
+                || arg.handleType == emNoteHandleType.NoteToRecycle
+                || arg.handleType == emNoteHandleType.RestoreRecycle
+                || arg.handleType == emNoteHandleType.FolderEdit
+                || arg.handleType == emNoteHandleType.FolderToRecycle
+                || arg.handleType == emNoteHandleType.FolderAdd)
             {
                 m_SyncContext.Post(new SendOrPostCallback(ReBindDataForNowDisplay), null);
             }
@@ -824,7 +827,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
         void TagSys_TagHandled(TagHandleArgs arg)
         {
-            if (arg.doType == emTagHandleType.Del || arg.doType == emTagHandleType.Save)
+            if (arg.doType == emTagHandleType.Del || arg.doType == emTagHandleType.Add || arg.doType == emTagHandleType.Edit || arg.doType == emTagHandleType.Marge)
             {
                 m_SyncContext.Post(new SendOrPostCallback(ReBindDataForNowDisplay), null);
             }

@@ -367,7 +367,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             if (mDoType == emNoteDoType.Edit)
             {
                 var p = mParentNote == null ? null : NoteSys.GetBase(mParentNote.ParentId);
-                fm = new FrmParentSelect(p == null ? "0" : p.NoteId, p == null || p.NoteType == emNoteType.Root);
+                fm = new FrmParentSelect(p == null ? "0" : p.NoteId, p == null || p.NoteType == emNoteType.Folder);
             }
             else
             {
@@ -391,7 +391,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
         private void SetParent(bool isSetEncrty)
         {
-            if (mParentNote == null || mParentNote.NoteId == "0" || mParentNote.NoteType == emNoteType.Root)
+            if (mParentNote == null || mParentNote.NoteId == "0" || mParentNote.NoteType == emNoteType.Folder)
             {
                 btnParent.Image = global::Selvetix.TreedNote.WinPc.WinUI.Properties.Resources.folder_line;
             }
@@ -804,7 +804,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 }
             }
 
-            int len = title.HasChinese() ? TITLE_LENGTH : TITLE_LENGTH * 2;
+            int len = Tool.HasChinese(title) ? TITLE_LENGTH : TITLE_LENGTH * 2;
             if (title.Length > len)
             {
                 DisMsg("标题不能超过" + len.ToString() + "个字符！");
@@ -992,7 +992,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             string low = body.ToLower();
             if (low.Contains("<a ") || low.Contains("<img ")) { return true; }
 
-            return body.Html2Text().Length > 2;
+            return Tool.Html2Text(body).Length > 2;
         }
 
         /// <summary>
@@ -1008,7 +1008,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             {
                 if (remark == "") { return ""; }
 
-                title = remark.Html2Text();
+                title = Tool.Html2Text(remark);
                 if (title == "") { return ""; }
 
                 int i = title.IndexOf("\r\n");
@@ -1191,8 +1191,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         {
             switch (arg.doType)
             {
-                case emTagHandleType.AddToNote:
-                case emTagHandleType.DelTagByNote:
+                case emTagHandleType.Edit:
+                case emTagHandleType.Marge:
                 case emTagHandleType.Del:
                     CheckTags();
                     break;
@@ -1230,21 +1230,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
             switch (arg.handleType)
             {
-                case emNoteHandleType.MargeToNew:
-                case emNoteHandleType.MergeFromChild:
+                case emNoteHandleType.Merge:
                     CheckParent();
                     break;
-                case emNoteHandleType.FileExportFrom:
-                    if (NoteSys.GetBase(mOldNote.NoteId) == null)
-                    {
-                        SetAddParam(emNoteDoType.AddChild, "0", "");
-                    }
-                    else
-                    {
-                        CheckParent();
-                    }
-                    break;
-                case emNoteHandleType.Edit:
+                case emNoteHandleType.NoteEdit:
                     if (mIsOwnEdit) { mIsOwnEdit = false; break; }
                     if (arg.mNote.Equals(this.mOldNote))
                     {
@@ -1252,7 +1241,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                         panEntry.Visible = false;
                     }
                     break;
-                case emNoteHandleType.ParentEdit:
+                case emNoteHandleType.NoteOrTagNoteSumChange:
+                case emNoteHandleType.FolderOrTagNoteSumChange:
                     NoteEntity noteDb = NoteSys.GetBase(mOldNote.NoteId);
                     if ((mParentNote == null && noteDb.ParentId == "0") || (mParentNote != null && noteDb.ParentId == mParentNote.NoteId)) { break; }
 
@@ -1261,7 +1251,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     SetParent(false);
 
                     break;
-                case emNoteHandleType.SynEncrypt:
+                case emNoteHandleType.SetEncrypt:
                     NoteEntity enNote = NoteSys.GetBase(mOldNote.NoteId);
                     if (mOldNote.IsEncrypt == enNote.IsEncrypt) { break; }
 
@@ -1270,7 +1260,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     SetIsEncrty();
 
                     break;
-                case emNoteHandleType.SynLevel:
+                case emNoteHandleType.SetLevel:
                     NoteEntity lnote = NoteSys.GetBase(mOldNote.NoteId);
                     if (mOldNote.Level == lnote.Level) { break; }
 
@@ -1279,7 +1269,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     SetLevel(lnote.Level);
 
                     break;
-                case emNoteHandleType.SynOften:
+                case emNoteHandleType.SetOften:
                     NoteEntity oftneNote = NoteSys.GetBase(mOldNote.NoteId);
                     if (mOldNote.IsOften == oftneNote.IsOften) { break; }
 
@@ -1289,7 +1279,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     SetIsOften();
 
                     break;
-                case emNoteHandleType.SynTag:
+                case emNoteHandleType.SetTag:
                     IList<Tag> tagLs = new TagSys().GetByNote(mOldNote.NoteId);
                     SetTag(tagLs);
                     break;

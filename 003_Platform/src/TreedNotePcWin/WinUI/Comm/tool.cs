@@ -22,7 +22,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Comm
         internal  void DoAtExit()
         {
             try { if (DateTime.Now.Day == 1) {
-                File.WriteAllText(Log.AppPath + "\\log\\log.txt", ""); } }
+                File.WriteAllText(Log.AppPath + "/log/log.txt", ""); } }
             catch { }
             ClearTemp();
         }
@@ -75,14 +75,14 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Comm
             //清空sysUpload目录
             try
             {
-                foreach (string f in Directory.GetFiles(Application.StartupPath + "\\SysUpLoadTemp"))
+                foreach (string f in Directory.GetFiles(Application.StartupPath + "/SysUpLoadTemp"))
                 {
                     File.Delete(f);
                 }
             }
             catch{}
 
-            System.Diagnostics.Process.Start(Application.StartupPath + "\\AutoUpdate.exe",
+            System.Diagnostics.Process.Start(Application.StartupPath + "/AutoUpdate.exe",
                isDisNoUpMsg.ToString() );
             
         }
@@ -276,7 +276,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Comm
         /// <returns></returns>
         public static string GetTempPath()
         {
-            string dir = Log.AppPath + "\\temp";
+            string dir = Log.AppPath + "/temp";
             if (!Directory.Exists(dir))
             {
                 Directory.CreateDirectory(dir);

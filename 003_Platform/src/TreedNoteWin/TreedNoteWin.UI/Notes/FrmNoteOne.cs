@@ -130,7 +130,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 return;
             }
 
-            if (mFrmNote.Save())
+            if (mFrmNote.Save(false, false))
             {
                 Close();
             }

@@ -69,7 +69,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 me = 6;
             else return;
             me = unchecked((int)(0xF000 + me));
-            WinAPI.SendMessage(this.Handle, (int)WinAPI.Msgs.WM_SYSCOMMAND, me, 0);
+            WinAPI.SendMessage(this.Handle, WinAPI.WM_SYSCOMMAND, me, 0);
 
         }
         protected override void OnMouseMove(MouseEventArgs e)

@@ -88,7 +88,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             NoteSys.SetChildsSum(childs, false);
             if (param.ListType != emNoteListType.Lately)
             {
-                childs = NoteHelper.SortData(childs, param.ListType == emNoteListType.Folder ? emOrderField.SortNumber : (ConfigCenter.IsTitleSortField ? emOrderField.Title : emOrderField.LastEditTime));
+                childs = NoteHelper.SortData(childs, param.ListType == emNoteListType.Folder ? emOrderField.SortNumber : (ConfigCenter.IsTitleSortField ? emOrderField.Title : emOrderField.LastEdit));
             }
             if (param.ListType == emNoteListType.Often)
             {
@@ -149,7 +149,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     cs.Add(itemData.DataNote);
                 }
             }
-            cs = NoteHelper.SortData(cs, mCurrListParam.ListType == emNoteListType.Folder ? emOrderField.SortNumber : (ConfigCenter.IsTitleSortField ? emOrderField.Title : emOrderField.LastEditTime));
+            cs = NoteHelper.SortData(cs, mCurrListParam.ListType == emNoteListType.Folder ? emOrderField.SortNumber : (ConfigCenter.IsTitleSortField ? emOrderField.Title : emOrderField.LastEdit));
 
             mData.Clear();
             mId = 0;

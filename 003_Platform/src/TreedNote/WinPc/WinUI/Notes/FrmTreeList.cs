@@ -679,7 +679,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 return;
 
             Note note = NoteSys.GetBase(mNote.ParentId);
-            if (note == null || note.NoteType == emNoteType.Ori)
+            if (note == null || note.NoteType == emNoteType.Folder)
             {
                 if (ToParentClick != null)
                     ToParentClick(sender, e);
@@ -911,7 +911,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
             FrmParentSelect frm = new FrmParentSelect(
                 mNote == null ? "0" : mNote.NoteId,
-                mNote == null || mNote.NoteType == emNoteType.Ori);
+                mNote == null || mNote.NoteType == emNoteType.Folder);
             if (frm.ShowDialog(this) != DialogResult.OK)
                 return;
 
@@ -1194,11 +1194,6 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         {
             switch (arg.handleType)
             {
-                //加载数据不重绘
-                case emNoteHandleType.Load:
-                case emNoteHandleType.LoadList:
-                    break;
-
                 default:
                     m_SyncContext.Post(ReBindDataForNowDisplay, null);
                     break;
@@ -1230,8 +1225,9 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         {
             switch (arg.doType)
             {
-                case emTagHandleType.NoteTagDel:
-                case emTagHandleType.NoteTagSet:
+                case emTagHandleType.Del:
+                case emTagHandleType.Edit:
+                case emTagHandleType.Marge:
                     m_SyncContext.Post(ReBindDataForNowDisplay, null);
                     break;
             }

@@ -1,5 +1,3 @@
-using Selvetix.TreedNote.Entity;
-
 namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 {
     /// <summary>

@@ -2,9 +2,9 @@ using Selvetix.TreedNote.WinPc.Entity;
 
 namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 {
-    public sealed class NoteTreeNode
+    public sealed class NoteTreeData
     {
-        public NoteTreeNode(Note t)
+        public NoteTreeData(Note t)
         {
            mNote = t;
         }

@@ -1,0 +1,51 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Selvetix.TreedNote.WinPc.WinUI.Controls
+{
+    /// <summary>
+    /// 树控件：拖动时标出鼠标下的节点
+    /// </summary>
+    public class SelvetixTreeView : TreeView
+    {
+        private TreeNode mHoverNode;
+
+        /// <summary>
+        /// 鼠标经过节点的背景色
+        /// </summary>
+        public Color EnterColor { get; set; } = Color.Gainsboro;
+
+        /// <summary>
+        /// 标出拖动时鼠标下的节点
+        /// </summary>
+        /// <param name="node"></param>
+        public void NoteHover(TreeNode node)
+        {
+            if (node == mHoverNode)
+                return;
+
+            if (mHoverNode != null)
+            {
+                mHoverNode.BackColor = Color.Empty;
+            }
+            mHoverNode = node;
+            if (mHoverNode != null)
+            {
+                mHoverNode.BackColor = EnterColor;
+            }
+        }
+
+        protected override void OnDragLeave(EventArgs e)
+        {
+            NoteHover(null);
+            base.OnDragLeave(e);
+        }
+
+        protected override void OnDragDrop(DragEventArgs drgevent)
+        {
+            NoteHover(null);
+            base.OnDragDrop(drgevent);
+        }
+    }
+}
