@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using Selvetix.TreedNote.WinPc.Entity;
 using Selvetix.TreedNote.WinPc.Sys;
 using Xunit;
@@ -29,6 +32,36 @@ namespace Selvetix.TreedNote.WinPc.Tests
             cs.LoadClientConfig();
             cs.LoadUserConfig();
             ready = true;
+        }
+    }
+
+    /// <summary>
+    /// The server stand-in (stubs/Server) on a free port with a new data folder; SyncDataSys is pointed at it.
+    /// </summary>
+    public sealed class TestServer : IDisposable
+    {
+        private readonly Process server;
+        public readonly string Url;
+
+        public TestServer()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            Url = "http://127.0.0.1:" + port + "/";
+            string data = Path.Combine(Path.GetTempPath(), "treednote-server-" + Guid.NewGuid().ToString("N"));
+            server = Process.Start(new ProcessStartInfo("mono",
+                "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TreedNoteServer.exe") + "\" " + port + " \"" + data + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            server.StandardOutput.ReadLine();
+            SyncDataSys.GetInstance().InitConfig(ConfigSys.LastSyncTime, ConfigSys.ServerSyncTime, Url + "sync", Url + "verify", "device-1");
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+            server.WaitForExit();
         }
     }
 }

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Selvetix.TreedNote.WinPc.DBAccess;
@@ -20,29 +17,19 @@ namespace Selvetix.TreedNote.WinPc.Tests
     public class SyncTests : IDisposable
     {
         private const string NoteHeader = "NoteId,ParentId,Title,Body,NoteType,Level,Flag,Tags,SortNumber,IsDel,IsOften,IsEncrypt,LastEditTime,LastModify,CreateTime";
-        private readonly Process server;
+        private readonly TestServer server;
         private readonly string url;
 
         public SyncTests()
         {
             TestDb.Init();
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            url = "http://127.0.0.1:" + port + "/";
-            string data = Path.Combine(Path.GetTempPath(), "treednote-server-" + Guid.NewGuid().ToString("N"));
-            server = Process.Start(new ProcessStartInfo("mono",
-                "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TreedNoteServer.exe") + "\" " + port + " \"" + data + "\"")
-            { UseShellExecute = false, RedirectStandardOutput = true });
-            server.StandardOutput.ReadLine();
-            SyncDataSys.GetInstance().InitConfig(ConfigSys.LastSyncTime, ConfigSys.ServerSyncTime, url + "sync", url + "verify", "device-1");
+            server = new TestServer();
+            url = server.Url;
         }
 
         public void Dispose()
         {
-            server.Kill();
-            server.WaitForExit();
+            server.Dispose();
         }
 
         [Fact]

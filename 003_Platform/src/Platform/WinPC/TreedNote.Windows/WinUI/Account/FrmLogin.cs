@@ -62,7 +62,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Account
                     configSys.LoadClientConfig();
                     configSys.LoadUserConfig();
                     SyncDataSys.GetInstance().InitConfig(ConfigSys.LastSyncTime, ConfigSys.ServerSyncTime,
-                        ConfigCenter.SyncUrl, ConfigCenter.SyncVerifyUrl, ConfigCenter.DeviceId);
+                        SyncDataSys.SyncUrl, SyncDataSys.SyncVerifyUrl, ConfigCenter.DeviceId);
                 }
                 new ConfigSys().AddSampleAfterNewUser();
             }

@@ -1,0 +1,84 @@
+using System.Linq;
+using System.Windows.Forms;
+using Selvetix.TreedNote.WinPc.Entity;
+using Selvetix.TreedNote.WinPc.Sys;
+using Selvetix.TreedNote.WinPc.WinUI;
+using Selvetix.TreedNote.WinPc.WinUI.Account;
+using Selvetix.TreedNote.WinPc.WinUI.Comm;
+using Xunit;
+
+namespace Selvetix.TreedNote.WinPc.Tests
+{
+    /// <summary>
+    /// The start of the program: the login form and the main window, under Xvfb.
+    /// </summary>
+    public class StartTests
+    {
+        public StartTests() { TestDb.Init(); }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        private static FrmLogin Login(string email, string pw)
+        {
+            FrmLogin frm = new FrmLogin(emLoginType.Click);
+            frm.Show();
+            Find<TextBox>(frm, "txtEmail").Text = email;
+            Find<TextBox>(frm, "txtPw").Text = pw;
+            Find<Button>(frm, "btnLogin").PerformClick();
+            return frm;
+        }
+
+        [Fact]
+        public void LoginStoresTheAccountAndAnotherAccountClearsTheOldData()
+        {
+            using (new TestServer())
+            {
+                using (FrmLogin frm = Login("first@test.local", "pw1"))
+                    Assert.Equal(DialogResult.OK, frm.DialogResult);
+                Assert.Equal("first@test.local", ConfigSys.UserEmail);
+                Assert.Equal("pw1", ConfigSys.UserPw);
+                Note old = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "旧账户" };
+                new NoteSys().AddFolder(old);
+
+                using (FrmLogin frm = Login("second@test.local", "pw2"))
+                    Assert.Equal(DialogResult.OK, frm.DialogResult);
+                Assert.Equal("second@test.local", ConfigSys.UserEmail);
+                Assert.Null(NoteSys.GetBase(old.NoteId));
+                Assert.Contains(NoteSys.GetFolderCache().GetChilds(), f => f.Title == "我的笔记");
+            }
+        }
+
+        [Fact]
+        public void LoginWithAnEmptyFieldIsRefused()
+        {
+            using (FrmLogin frm = Login("someone@test.local", ""))
+            {
+                Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+                Assert.Equal("请输入密码", Find<Label>(frm, "lblMsg").Text);
+            }
+        }
+
+        [Fact]
+        public void MainWindowOpensAndListsTheFolders()
+        {
+            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "主窗口文件夹" };
+            new NoteSys().AddFolder(folder);
+
+            using (FrmMain main = new FrmMain())
+            {
+                ConfigCenter.MainForm = main;
+                main.Show();
+                TreeView nav = Find<TreeView>(main, "tvMain");
+                for (int i = 0; i < 100 && nav.Nodes.Count == 0; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Contains(nav.Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("主窗口文件夹"));
+            }
+        }
+    }
+}
