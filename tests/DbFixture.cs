@@ -1,8 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Collections.Specialized;
+using System.Configuration;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using Selvetix.TreedNote.WinPc.Entity;
 using Selvetix.TreedNote.WinPc.Sys;
 using Xunit;
@@ -47,12 +50,15 @@ namespace Selvetix.TreedNote.WinPc.Tests
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            Url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
             free.Stop();
-            Url = "http://127.0.0.1:" + port + "/";
+            // the program's ServerUrl setting (ConfigCenter) points at it too
+            NameValueCollection settings = ConfigurationManager.AppSettings;
+            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
+            settings["ServerUrl"] = Url;
             string data = Path.Combine(Path.GetTempPath(), "treednote-server-" + Guid.NewGuid().ToString("N"));
             server = Process.Start(new ProcessStartInfo("mono",
-                "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TreedNoteServer.exe") + "\" " + port + " \"" + data + "\"")
+                "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TreedNoteServer.exe") + "\" " + new Uri(Url).Port + " \"" + data + "\"")
             { UseShellExecute = false, RedirectStandardOutput = true });
             server.StandardOutput.ReadLine();
             SyncDataSys.GetInstance().InitConfig(ConfigSys.LastSyncTime, ConfigSys.ServerSyncTime, Url + "sync", Url + "verify", "device-1");
