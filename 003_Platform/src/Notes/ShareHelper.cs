@@ -587,7 +587,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             return Regex.Replace(Regex.Replace(Regex.Replace(
                     sb.ToString(),
                     @"<br>", @"<br/>", RegexOptions.IgnoreCase)
-                    , @"<hr>", @"<hr/>", RegexOptions.IgnoreCase),@"../Att", AnnexUtil.GetAnnexDirPath()+@"Att", RegexOptions.IgnoreCase);
+                    , @"<hr>", @"<hr/>", RegexOptions.IgnoreCase),@"\.\./Att", AnnexUtil.GetAnnexDirPath()+@"Att", RegexOptions.IgnoreCase);
         }
 
         /// <summary>
@@ -825,7 +825,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 sb.Append("<p style='width:100%;text-align:center;font-size:16px;padding-bottom:30px'>" + title + "</p>");
             }
             string temp = SetImageMaxWidth(body);
-            temp = Regex.Replace(temp,@"../Att", AnnexUtil.GetAnnexDirPath()+@"Att", RegexOptions.IgnoreCase);
+            temp = Regex.Replace(temp,@"\.\./Att", AnnexUtil.GetAnnexDirPath()+@"Att", RegexOptions.IgnoreCase);
             sb.Append(temp);
             sb.Append("</div>");
             return sb.ToString();

@@ -1,0 +1,88 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using Selvetix.TreedNote.WinPc.Entity;
+using Selvetix.TreedNote.WinPc.Sys;
+using Selvetix.TreedNote.WinPc.WinUI.Annexs;
+using Selvetix.TreedNote.WinPc.WinUI.Notes;
+using Xunit;
+
+namespace Selvetix.TreedNote.WinPc.Tests
+{
+    /// <summary>
+    /// The export jobs as FrmOutNote runs them: a folder to HTML, a note tree to PDF.
+    /// </summary>
+    public class ExportTests
+    {
+        private readonly NoteSys sys = new NoteSys();
+
+        public ExportTests()
+        {
+            TestDb.Init();
+            //the HTML export reads out/ from the current folder, the program's folder
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+        }
+
+        private static string NewPath(string name)
+        {
+            string dir = Path.Combine(Log.AppPath, "export-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return Path.Combine(dir, name);
+        }
+
+        [Fact]
+        public void FolderIsExportedToHtml()
+        {
+            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "导出文件夹" };
+            Assert.True(sys.AddFolder(folder));
+            Assert.True(sys.AddNote(new Note { ParentId = folder.NoteId, Title = "会议记录", Body = "<p>下周一开会</p>" }));
+            Assert.True(sys.AddNote(new Note { ParentId = folder.NoteId, Title = "空白笔记" }));
+            string dir = NewPath("导出文件夹");
+
+            Assert.True(new ShareHelper().OutToHtml(dir, new NoteListParam(emNoteListType.Folder, folder.NoteId)));
+
+            string nav = File.ReadAllText(Path.Combine(dir, "小筑笔记_导航.html"));
+            Assert.Contains("会议记录", nav);
+            Assert.Contains("空白笔记", nav);
+            StringBuilder pages = new StringBuilder();
+            foreach (Match link in Regex.Matches(nav, @"toSrc\('([^']+)'\)"))
+                pages.Append(File.ReadAllText(Path.Combine(dir, link.Groups[1].Value)));
+            Assert.Contains("<p>下周一开会</p>", pages.ToString());
+            Assert.True(File.Exists(Path.Combine(dir, "css", "bootstrap3.3.7.css")));
+        }
+
+        [Fact]
+        public void NoteTreeIsExportedToPdf()
+        {
+            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "导出树" };
+            Assert.True(sys.AddFolder(folder));
+            string image = "Att" + Guid.NewGuid().ToString("N") + ".png";
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(40, 30))
+                bmp.Save(AnnexUtil.GetAnnexDirPath() + image, System.Drawing.Imaging.ImageFormat.Png);
+            Note note = new Note { ParentId = folder.NoteId, Title = "读书笔记",
+                Body = "<p>第一章<img tag='attAnnex' src='" + AnnexUtil.GetAnnexDirPath() + image + "'/></p>" };
+            Assert.True(sys.AddNote(note));
+            Assert.True(sys.AddNote(new Note { ParentId = note.NoteId, Title = "摘抄", Body = "<p>学而时习之</p>" }));
+            string path = NewPath("读书笔记");
+
+            Assert.True(new ShareHelper().OutNoteTreeToPdf(NoteSys.GetBase(note.NoteId), path));
+
+            Assert.StartsWith("%PDF", File.ReadAllText(path + ".pdf"));
+            string text = Run("pdftotext", "-enc UTF-8 \"" + path + ".pdf\" -");
+            foreach (string s in new[] { "读书笔记", "第一章", "摘抄", "学而时习之" })
+                Assert.Contains(s, text);
+            Assert.Contains("image", Run("pdfimages", "-list \"" + path + ".pdf\"").Split('\n')[2]);
+        }
+
+        private static string Run(string tool, string args)
+        {
+            Process p = Process.Start(new ProcessStartInfo(tool, args)
+            { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 });
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output;
+        }
+    }
+}
