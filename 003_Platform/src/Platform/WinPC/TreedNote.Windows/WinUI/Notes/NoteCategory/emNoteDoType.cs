@@ -6,14 +6,14 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
     public enum emNoteDoType
     {
         /// <summary>
-        /// 编辑
+        /// 添加下级（新笔记窗口的初始状态）
         /// </summary>
-        Edit = 0,
+        AddChild = 0,
 
         /// <summary>
-        /// 添加下级
+        /// 编辑
         /// </summary>
-        AddChild = 1,
+        Edit = 1,
 
         /// <summary>
         /// 在上方添加同级
