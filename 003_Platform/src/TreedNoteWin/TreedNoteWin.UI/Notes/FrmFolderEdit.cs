@@ -57,11 +57,13 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         /// </summary>
         private void btnParent_Click(object sender, EventArgs e)
         {
-            FrmFolderSelect frm = new FrmFolderSelect(mParentId);
-            if (frm.ShowDialog(this) == DialogResult.OK)
+            using (FrmFolderSelect frm = new FrmFolderSelect(mParentId))
             {
-                mParentId = frm.SelectedNote.NoteId;
-                SetParentText();
+                if (frm.ShowDialog(this) == DialogResult.OK)
+                {
+                    mParentId = frm.SelectedNote.NoteId;
+                    SetParentText();
+                }
             }
         }
 

@@ -62,25 +62,29 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         {
             if (mParam == null)
             {
-                SaveFileDialog saveDialog = new SaveFileDialog();
-                saveDialog.Filter = mIsWord ? "Word文档|*.doc" : "Pdf文件|*.pdf";
-                saveDialog.DefaultExt = mIsWord ? "doc" : "pdf";
-                saveDialog.OverwritePrompt = false;
-                saveDialog.InitialDirectory = Path.GetDirectoryName(txtPath.Text);
-                saveDialog.FileName = Path.GetFileName(txtPath.Text);
-                if (saveDialog.ShowDialog(this) == DialogResult.OK)
+                using (SaveFileDialog saveDialog = new SaveFileDialog())
                 {
-                    txtPath.Text = saveDialog.FileName;
+                    saveDialog.Filter = mIsWord ? "Word文档|*.doc" : "Pdf文件|*.pdf";
+                    saveDialog.DefaultExt = mIsWord ? "doc" : "pdf";
+                    saveDialog.OverwritePrompt = false;
+                    saveDialog.InitialDirectory = Path.GetDirectoryName(txtPath.Text);
+                    saveDialog.FileName = Path.GetFileName(txtPath.Text);
+                    if (saveDialog.ShowDialog(this) == DialogResult.OK)
+                    {
+                        txtPath.Text = saveDialog.FileName;
+                    }
                 }
             }
             else
             {
-                FolderBrowserDialog folderDialog = new FolderBrowserDialog();
-                folderDialog.Description = "选择导出位置，将在其中新建文件夹";
-                folderDialog.SelectedPath = Path.GetDirectoryName(txtPath.Text);
-                if (folderDialog.ShowDialog(this) == DialogResult.OK)
+                using (FolderBrowserDialog folderDialog = new FolderBrowserDialog())
                 {
-                    txtPath.Text = Path.Combine(folderDialog.SelectedPath, Path.GetFileName(txtPath.Text));
+                    folderDialog.Description = "选择导出位置，将在其中新建文件夹";
+                    folderDialog.SelectedPath = Path.GetDirectoryName(txtPath.Text);
+                    if (folderDialog.ShowDialog(this) == DialogResult.OK)
+                    {
+                        txtPath.Text = Path.Combine(folderDialog.SelectedPath, Path.GetFileName(txtPath.Text));
+                    }
                 }
             }
         }
