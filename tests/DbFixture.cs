@@ -1,13 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Collections.Specialized;
-using System.Configuration;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using Selvetix.TreedNote.WinPc.Entity;
 using Selvetix.TreedNote.WinPc.Sys;
+using Selvetix.TreedNote.WinPc.WinUI.Comm;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,12 +30,14 @@ namespace Selvetix.TreedNote.WinPc.Tests
             Assert.True(cs.InitNewDb());
             cs.LoadClientConfig();
             cs.LoadUserConfig();
+            //as Program.Main: the server's URLs from the ServerUrl setting
+            SyncDataSys.GetInstance().InitConfig(ConfigSys.LastSyncTime, ConfigSys.ServerSyncTime, ConfigCenter.SyncUrl, ConfigCenter.SyncVerifyUrl, "device-1");
             ready = true;
         }
     }
 
     /// <summary>
-    /// The server stand-in (stubs/Server) on a free port with a new data folder; SyncDataSys is pointed at it.
+    /// The server stand-in (stubs/Server) at the ServerUrl of the tests' App.config, with a new data folder.
     /// </summary>
     public sealed class TestServer : IDisposable
     {
@@ -48,14 +46,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
 
         public TestServer()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            Url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-            free.Stop();
-            // the program's ServerUrl setting (ConfigCenter) points at it too
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-            settings["ServerUrl"] = Url;
+            Url = SyncDataSys.SyncUrl.Substring(0, SyncDataSys.SyncUrl.Length - "sync".Length);
             string data = Path.Combine(Path.GetTempPath(), "treednote-server-" + Guid.NewGuid().ToString("N"));
             server = Process.Start(new ProcessStartInfo("mono",
                 "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TreedNoteServer.exe") + "\" " + new Uri(Url).Port + " \"" + data + "\"")

@@ -90,10 +90,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Comm
         #endregion
 
         #region 服务器地址
-        private static string ServerUrl
-        {
-            get { return ConfigurationManager.AppSettings[ServerUrlKey]; }
-        }
+        private static readonly string ServerUrl = ConfigurationManager.AppSettings[ServerUrlKey];
 
         /// <summary>
         /// 同步数据

@@ -33,7 +33,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             this.Size = ConfigCenter.TreeNoteFrmSize;
             spList.SplitterDistance = ConfigCenter.TreeNoteFrmListViewWidth;   //将分隔线调制到指定位置
             this.InitInnerFrm();
-            this.BindList(new NoteListParam(mNote.NoteType == emNoteType.Folder ? emNoteListType.Note : emNoteListType.Folder, mNote.NoteId));
+            this.BindList(new NoteListParam(mNote.NoteType == emNoteType.Folder ? emNoteListType.Folder : emNoteListType.Note, mNote.NoteId));
         }
         private void FrmTreeNote_FormClosing(object sender, FormClosingEventArgs e)
         {
