@@ -317,7 +317,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
             }
         }
 
-        private static string GetString(string key, string defaultVaue, bool fromCllientConfig)
+        public static string GetString(string key, string defaultVaue, bool fromCllientConfig)
         {
             string value = fromCllientConfig ? MClientConfig[key] : MUserConfig[key];
             if (value == null)
@@ -337,7 +337,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
             }
             return value.Trim();
         }
-        private static void SetValue(string key, string value, bool toCllientConfig)
+        public static void SetValue(string key, string value, bool toCllientConfig)
         {
             string oldValue = toCllientConfig ? MClientConfig[key] : MUserConfig[key];
             if (oldValue == null)

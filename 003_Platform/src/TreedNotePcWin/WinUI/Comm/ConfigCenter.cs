@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Configuration;
 using System.Drawing;
 using System.Windows.Forms;
-using Selvetix.TreedNote.WinPc.DBAccess;
 using Selvetix.TreedNote.WinPc.Sys;
 using Selvetix.TreedNote.WinPc.WinUI.Notes;
 
@@ -11,7 +10,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Comm
 {
     /// <summary>
     /// 配置中心：服务器地址、账户信息和界面配置
-    /// 界面配置保存在本机配置表中
+    /// 界面配置经ConfigSys保存在本机配置表中
     /// </summary>
     public class ConfigCenter
     {
@@ -36,8 +35,6 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Comm
         private const string ParentSelectWinNavWidthKey = "ParentSelectWinNavWidth";
         private const string TagSelectFormSizeKey = "TagSelectFormSize";
         #endregion
-
-        private static NameValueCollection mClientConfig;
 
         #region 主窗口
         private static FrmMain mMainForm;
@@ -387,28 +384,14 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Comm
         #endregion
 
         #region 读写本机配置
-        private static NameValueCollection MClientConfig
-        {
-            get
-            {
-                if (mClientConfig == null)
-                {
-                    mClientConfig = new ConfigSys().GetClientConfig();
-                }
-                return mClientConfig;
-            }
-        }
-
         private static string GetValue(string key, string defaultValue)
         {
-            string value = MClientConfig[key];
-            return value == null ? defaultValue : value.Trim();
+            return ConfigSys.GetString(key, defaultValue, true);
         }
 
         private static void SetValue(string key, string value)
         {
-            new ConfigDao().InsertClientConfig(key, value);
-            MClientConfig[key] = value;
+            ConfigSys.SetValue(key, value, true);
         }
 
         private static int GetInt(string key, int defaultValue)
