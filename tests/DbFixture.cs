@@ -57,6 +57,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
 
         public void Dispose()
         {
+            if (server.HasExited) return;
             server.Kill();
             server.WaitForExit();
         }

@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using Selvetix.TreedNote.WinPc.Entity;
 using Selvetix.TreedNote.WinPc.Sys;
 using Selvetix.TreedNote.WinPc.WinUI.Annexs;
+using Selvetix.TreedNote.WinPc.WinUI.Comm;
 using Selvetix.TreedNote.WinPc.WinUI.Notes;
 using Xunit;
 
@@ -74,6 +75,25 @@ namespace Selvetix.TreedNote.WinPc.Tests
             foreach (string s in new[] { "读书笔记", "第一章", "摘抄", "学而时习之" })
                 Assert.Contains(s, text);
             Assert.Contains("image", Run("pdfimages", "-list \"" + path + ".pdf\"").Split('\n')[2]);
+        }
+
+        [Fact]
+        public void ExportWindowsAreDisposedWhenTheyClose()
+        {
+            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "导出窗口" };
+            Assert.True(sys.AddFolder(folder));
+            Note note = new Note { ParentId = folder.NoteId, Title = "窗口笔记" };
+            Assert.True(sys.AddNote(note));
+            ShareHelper sh = new ShareHelper();
+            ConfigCenter.MainForm = null;
+            foreach (Action open in new Action[] { () => sh.OutToHtml(new NoteListParam(emNoteListType.Folder, folder.NoteId)),
+                () => sh.OutNoteTreeToPdf(note), () => sh.OutNoteTreeToWord(note) })
+            {
+                FrmOutNote shown = null;
+                FormDriver.Answer<FrmOutNote>(frm => { shown = frm; FormDriver.Find<System.Windows.Forms.Button>(frm, "btnCancel").PerformClick(); });
+                open();
+                Assert.True(shown.IsDisposed);
+            }
         }
 
         private static string Run(string tool, string args)

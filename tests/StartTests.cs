@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Selvetix.TreedNote.WinPc.Entity;
 using Selvetix.TreedNote.WinPc.Sys;
@@ -61,24 +62,50 @@ namespace Selvetix.TreedNote.WinPc.Tests
             }
         }
 
+        private static FrmMain OpenMain(out TreeView nav)
+        {
+            FrmMain main = new FrmMain();
+            ConfigCenter.MainForm = main;
+            main.Show();
+            nav = Find<TreeView>(main, "tvMain");
+            for (int i = 0; i < 100 && nav.Nodes.Count == 0; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            return main;
+        }
+
         [Fact]
         public void MainWindowOpensAndListsTheFolders()
         {
             Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "主窗口文件夹" };
             new NoteSys().AddFolder(folder);
 
-            using (FrmMain main = new FrmMain())
-            {
-                ConfigCenter.MainForm = main;
-                main.Show();
-                TreeView nav = Find<TreeView>(main, "tvMain");
-                for (int i = 0; i < 100 && nav.Nodes.Count == 0; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
+            TreeView nav;
+            using (OpenMain(out nav))
                 Assert.Contains(nav.Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("主窗口文件夹"));
+        }
+
+        [Fact]
+        public void RightClickedFolderIsTheOneTheMenuDeletes()
+        {
+            Note alpha = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "F-Alpha" };
+            Note beta = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "F-Beta" };
+            new NoteSys().AddFolder(alpha);
+            new NoteSys().AddFolder(beta);
+
+            TreeView nav;
+            using (FrmMain main = OpenMain(out nav))
+            {
+                TreeNode node = FormDriver.Node(nav, n => n.Text.StartsWith("F-Beta"));
+                typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(nav, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, 0, 0) });
+                FormDriver.Confirm();
+                FormDriver.Field<ToolStripMenuItem>(FormDriver.Field<Form>(main, "mLeftNavBarFrm"), "tsmiDel").PerformClick();
             }
+            Assert.True(NoteSys.GetBase(beta.NoteId).IsDel);
+            Assert.False(NoteSys.GetBase(alpha.NoteId).IsDel);
         }
     }
 }

@@ -64,6 +64,15 @@ namespace Selvetix.TreedNote.WinPc.Tests
             Assert.Equal(-5, arg.ReturnCode);
         }
 
+        [Fact]
+        public void SyncWithTheServerDownEndsAsFailed()
+        {
+            server.Dispose();
+            SyncDataHandleArgs arg = Sync("down@test.local", "pw");
+            Assert.False(arg.Success);
+            Assert.Equal(-21, arg.ReturnCode);
+        }
+
         private static SyncDataHandleArgs Sync(string email, string pw)
         {
             SyncDataHandleArgs got = null;

@@ -29,6 +29,9 @@ namespace Selvetix.TreedNote.WinPc.Tests
             Assert.Equal(2, TagSys.GetByTagIdFromCache(tag.TagId).NoteSum);
             Assert.Contains(tagSys.GetByNote(a.NoteId), t => t.TagId == tag.TagId);
             Assert.Equal(2, noteSys.GetByTag(tag.TagId).Count);
+
+            noteSys.SetTag(new List<Note> { a, b }, new List<Tag>());
+            Assert.Equal(0, TagSys.GetByTagIdFromCache(tag.TagId).NoteSum);
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         public void OutNoteTreeToPdf(Note note)
         {
             if (note == null) return;
-            new FrmOutNote(note, false).ShowDialog(ConfigCenter.MainForm);
+            using (FrmOutNote frm = new FrmOutNote(note, false)) frm.ShowDialog(ConfigCenter.MainForm);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         public void OutNoteTreeToWord(Note note)
         {
             if (note == null) return;
-            new FrmOutNote(note, true).ShowDialog(ConfigCenter.MainForm);
+            using (FrmOutNote frm = new FrmOutNote(note, true)) frm.ShowDialog(ConfigCenter.MainForm);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 default:
                     return;
             }
-            new FrmOutNote(param).ShowDialog(ConfigCenter.MainForm);
+            using (FrmOutNote frm = new FrmOutNote(param)) frm.ShowDialog(ConfigCenter.MainForm);
         }
         /// <summary>
         /// 导出为html

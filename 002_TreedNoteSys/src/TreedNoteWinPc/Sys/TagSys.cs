@@ -185,6 +185,10 @@ namespace Selvetix.TreedNote.WinPc.Sys
                 {
                     t.NoteSum = sumDic[t.TagId];
                 }
+                else
+                {
+                    t.NoteSum = 0;
+                }
 
                 SetTagCacheNoteSum(t, sumDic);
             }

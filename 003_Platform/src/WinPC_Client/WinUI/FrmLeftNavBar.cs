@@ -681,6 +681,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             
             if (isRightClick)
             {
+                tvMain.SelectedNode = e.Node;
                 return;
             }
             if (e.Clicks > 1)

@@ -348,9 +348,9 @@ namespace Selvetix.TreedNote.WinPc.Sys
             if (e.Cancelled)
             {
                 isInSync = false;
-                if (syncGetServerDataCompleted != null)
+                if (syncDataCompleted != null)
                 {
-                    syncGetServerDataCompleted(new SyncDataHandleArgs(false, false, -101, "sync Cancelled."));
+                    syncDataCompleted(new SyncDataHandleArgs(false, false, -101, "sync Cancelled."));
                 }
                 return;
             }
@@ -358,9 +358,9 @@ namespace Selvetix.TreedNote.WinPc.Sys
             if (e.Error != null)
             {
                 isInSync = false;
-                if (syncGetServerDataCompleted != null)
+                if (syncDataCompleted != null)
                 {
-                    syncGetServerDataCompleted(new SyncDataHandleArgs(false, false, -21, "server error:" + e.Error.Message));
+                    syncDataCompleted(new SyncDataHandleArgs(false, false, -21, "server error:" + e.Error.Message));
                 }
                 return;
             }
