@@ -41,6 +41,12 @@ namespace Selvetix.TreedNote.WinPc.Tests
                     Assert.Equal(DialogResult.OK, frm.DialogResult);
                 Assert.Equal("first@test.local", ConfigSys.UserEmail);
                 Assert.Equal("pw1", ConfigSys.UserPw);
+                using (FrmLogin frm = Login("first@test.local", "wrong"))
+                {
+                    Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+                    Assert.Equal("Email或密码错误", Find<Label>(frm, "lblMsg").Text);
+                }
+                Assert.Equal("pw1", ConfigSys.UserPw);
                 Note old = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "旧账户" };
                 new NoteSys().AddFolder(old);
 
@@ -84,7 +90,16 @@ namespace Selvetix.TreedNote.WinPc.Tests
 
             TreeView nav;
             using (OpenMain(out nav))
+            {
                 Assert.Contains(nav.Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("主窗口文件夹"));
+                // a double-click on 常用.星标 or 最近 opens no edit window
+                foreach (TreeNode node in nav.Nodes.Cast<TreeNode>().Where(n => new[] { "Often", "Lately" }.Contains(((NavNodeClass)n.Tag).ID)))
+                    foreach (int clicks in new[] { 1, 2 })
+                        foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+                            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(nav,
+                                new object[] { new MouseEventArgs(MouseButtons.Left, clicks, node.Bounds.X + 5, node.Bounds.Y + 5, 0) });
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Modal);
+            }
         }
 
         [Fact]

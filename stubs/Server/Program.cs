@@ -52,7 +52,9 @@ namespace TreedNoteServer
                         Text(res, store.Sync(r.ReadToEnd()));
                     break;
                 case "/verify":
-                    Text(res, string.IsNullOrWhiteSpace(q["em"]) ? "-1&null" : "1&null");
+                    //pw：登录时一并验证的密码 AES(pw)
+                    Text(res, string.IsNullOrWhiteSpace(q["em"]) || q["pw"] != null
+                        && store.Login(q["em"], new PubSecurity().Decrypt(q["pw"], PubSecurity.SyncKey)) == null ? "-1&null" : "1&null");
                     break;
                 case "/annex/files":
                     AnnexFiles(res, AnnexUser(q["u"]), q["beginTime"] ?? "");

@@ -609,13 +609,15 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 {
                     try
                     {
-                        System.Drawing.Image img = System.Drawing.Image.FromFile(annexPath + AnnexUtil.GetFileName(item.Groups[1].Value));
-                        if (img.Width > 600 || img.Height>900) 
+                        using (System.Drawing.Image img = System.Drawing.Image.FromFile(annexPath + AnnexUtil.GetFileName(item.Groups[1].Value)))
                         {
-                            string itemValue = item.Groups[0].Value;
-                            sb.Append(htmlDoc.Substring(endIndex, item.Groups[0].Index - endIndex));
-                            sb.Append(itemValue.Insert(4, " style='" + (img.Width > 600 ? "width:600px;" : "") + (img.Height > 900 ? "height:900px;" : "") + "'"));
-                            endIndex = item.Groups[0].Index + itemValue.Length;
+                            if (img.Width > 600 || img.Height>900) 
+                            {
+                                string itemValue = item.Groups[0].Value;
+                                sb.Append(htmlDoc.Substring(endIndex, item.Groups[0].Index - endIndex));
+                                sb.Append(itemValue.Insert(4, " style='" + (img.Width > 600 ? "width:600px;" : "") + (img.Height > 900 ? "height:900px;" : "") + "'"));
+                                endIndex = item.Groups[0].Index + itemValue.Length;
+                            }
                         }
                     }
                     catch
@@ -850,13 +852,15 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     //计算图片实际宽度
                     try
                     {
-                        System.Drawing.Image img = System.Drawing.Image.FromFile(annexPath + AnnexUtil.GetFileName(item.Groups[1].Value));
-                        if (img.Width > 500)
+                        using (System.Drawing.Image img = System.Drawing.Image.FromFile(annexPath + AnnexUtil.GetFileName(item.Groups[1].Value)))
                         {
-                            string z = item.Groups[0].Value;
-                            sb.Append(htmlDoc.Substring(endIndex, item.Groups[0].Index - endIndex));
-                            sb.Append(z.Insert(z.Length - 1, " width='500px'"));
-                            endIndex = item.Groups[0].Index + z.Length;
+                            if (img.Width > 500)
+                            {
+                                string z = item.Groups[0].Value;
+                                sb.Append(htmlDoc.Substring(endIndex, item.Groups[0].Index - endIndex));
+                                sb.Append(z.Insert(z.Length - 1, " width='500px'"));
+                                endIndex = item.Groups[0].Index + z.Length;
+                            }
                         }
                     }
                     catch { }

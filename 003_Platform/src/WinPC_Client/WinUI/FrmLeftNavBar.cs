@@ -582,7 +582,9 @@ namespace Selvetix.TreedNote.WinPc.WinUI
 
         private void tvMain_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            if (e.Button != MouseButtons.Left)
+            NavNodeClass nc = (NavNodeClass)e.Node.Tag;
+            if (e.Button != MouseButtons.Left || nc.mNodeType == Notes.emNoteListType.Lately
+                || nc.mNodeType == Notes.emNoteListType.Often || nc.ID == "0")
             {
                 return;
             }
@@ -939,14 +941,14 @@ namespace Selvetix.TreedNote.WinPc.WinUI
 
         private void ReBindTree()
         {
-            this.BuildTreeStatus();
             if (this.InvokeRequired)
             {
-                BindTreeDelegate d = new BindTreeDelegate(this.BindTree);
+                BindTreeDelegate d = new BindTreeDelegate(this.ReBindTree);
                 this.Invoke(d);
             }
             else
             {
+                this.BuildTreeStatus();
                 this.BindTree();
             }
         }

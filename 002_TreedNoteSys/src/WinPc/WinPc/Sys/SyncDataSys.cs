@@ -144,8 +144,9 @@ namespace Selvetix.TreedNote.WinPc.Sys
         /// 检查帐户信息并取加密数据
         /// </summary>
         /// <param name="email">用户名(加密后的email)</param>
-        /// <returns>同步码 -1:用户名或密码不能为空 -2:无法连接 -3:返回数据错误 3:同步 5:完全同步 -5：暂停服务</returns>
-        public static int UserSyncVerifyWeb(string email)
+        /// <param name="pw">密码，登录时一并验证；为null时只查帐户</param>
+        /// <returns>同步码 -1:用户名或密码为空或错误 -2:无法连接 -3:返回数据错误 3:同步 5:完全同步 -5：暂停服务</returns>
+        public static int UserSyncVerifyWeb(string email, string pw = null)
         {
             if (string.IsNullOrWhiteSpace(email))
             {
@@ -155,7 +156,8 @@ namespace Selvetix.TreedNote.WinPc.Sys
             string result;
 
             var req = (HttpWebRequest)WebRequest.Create(
-                    syncVerifyUrl + "?em=" + System.Web.HttpUtility.UrlEncode(email, Encoding.UTF8) + "&client=winpc:" + ConfigSys.AppVer);
+                    syncVerifyUrl + "?em=" + System.Web.HttpUtility.UrlEncode(email, Encoding.UTF8) + "&client=winpc:" + ConfigSys.AppVer
+                    + (pw == null ? "" : "&pw=" + System.Web.HttpUtility.UrlEncode(new PubSecurity().Encrypt(pw, PubSecurity.SyncKey), Encoding.UTF8)));
 
             req.Method = "GET";
             req.ContentType = "application/json";

@@ -46,7 +46,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Account
                 return;
             }
 
-            if (!VerifyUser(email))
+            if (!VerifyUser(email, pw))
             {
                 return;
             }
@@ -73,19 +73,19 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Account
         }
 
         /// <summary>
-        /// 联网验证账户，无法连接服务器时可重试
+        /// 联网验证账户和密码，无法连接服务器时可重试
         /// </summary>
-        private bool VerifyUser(string email)
+        private bool VerifyUser(string email, string pw)
         {
             while (true)
             {
                 this.Cursor = Cursors.WaitCursor;
-                int code = SyncDataSys.UserSyncVerifyWeb(email);
+                int code = SyncDataSys.UserSyncVerifyWeb(email, pw);
                 this.Cursor = Cursors.Default;
                 switch (code)
                 {
                     case -1:
-                        DisMsg("账户不存在，请使用注册Email登录");
+                        DisMsg("Email或密码错误");
                         return false;
                     case -2:
                         DisMsg("无法连接服务器");
