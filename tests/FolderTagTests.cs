@@ -53,8 +53,13 @@ namespace Selvetix.TreedNote.WinPc.Tests
             Note c = NoteSys.GetChilds(a.NoteId).Single();
             Assert.Equal("丙夹", c.Title);
 
+            Note edited = null;
+            NoteHandler handler = arg => edited = arg.mNote;
+            NoteSys.NoteHandled += handler;
             using (FrmFolderEdit frm = EditFolder(c, true, "丙夹改", b))
                 Assert.Equal(DialogResult.OK, frm.DialogResult);
+            NoteSys.NoteHandled -= handler;
+            Assert.Equal(emNoteType.Folder, edited.NoteType);
             Assert.Equal("丙夹改", NoteSys.GetBase(c.NoteId).Title);
             Assert.Equal(b.NoteId, NoteSys.GetBase(c.NoteId).ParentId);
 

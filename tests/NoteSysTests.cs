@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Selvetix.TreedNote.WinPc.Entity;
@@ -104,6 +105,26 @@ namespace Selvetix.TreedNote.WinPc.Tests
             Assert.Equal(150, sys.GetSortNumber(folder, b, 1));
             Assert.Equal(100 - NoteSys.SORT_NUMBER_STEP, sys.GetSortNumber(folder, a, 1));
             Assert.Equal(200 + NoteSys.SORT_NUMBER_STEP, sys.GetSortNumber(folder, b, 2));
+        }
+
+        [Fact]
+        public void TimesAreKeptInUtcAlsoInSummerTime()
+        {
+            string tz = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Europe/Berlin");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                DateTime summer = new DateTime(2026, 7, 1, 12, 0, 0), winter = new DateTime(2026, 1, 1, 12, 0, 0);
+                Assert.Equal(summer.AddHours(-2), DateTimeSys.ToUtcTime(summer));
+                Assert.Equal(winter.AddHours(-1), DateTimeSys.ToUtcTime(winter));
+                Assert.Equal(summer, DateTimeSys.UtcToSoftwareTime(summer.AddHours(-2)));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]

@@ -22,12 +22,12 @@ namespace Selvetix.TreedNote.WinPc.Entity
 
         public static DateTime ToUtcTime(this DateTime d)
         {
-            return d.Add(-SysUtcOffset);
+            return d.Add(-TimeZoneInfo.Local.GetUtcOffset(d));
         }
 
         public static DateTime UtcToSoftwareTime(this DateTime utcTime)
         {
-            return utcTime.Add(SysUtcOffset);
+            return utcTime.Add(TimeZoneInfo.Local.GetUtcOffset(DateTime.SpecifyKind(utcTime, DateTimeKind.Utc)));
         }
 
         public static String ToDateStr(this DateTime? d)

@@ -191,6 +191,8 @@ namespace Selvetix.TreedNote.WinPc.Entity
             note.LastModify = lastModify;
             note.CreateTime = createTime;
             note.SortNumber = sortNumber;
+            note.NoteType = noteType;
+            note.ChildSum = childSum;
             return note;
         }
 
