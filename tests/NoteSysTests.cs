@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using Selvetix.TreedNote.WinPc.DBAccess;
 using Selvetix.TreedNote.WinPc.Entity;
 using Selvetix.TreedNote.WinPc.Sys;
 using Xunit;
@@ -105,6 +107,25 @@ namespace Selvetix.TreedNote.WinPc.Tests
             Assert.Equal(150, sys.GetSortNumber(folder, b, 1));
             Assert.Equal(100 - NoteSys.SORT_NUMBER_STEP, sys.GetSortNumber(folder, a, 1));
             Assert.Equal(200 + NoteSys.SORT_NUMBER_STEP, sys.GetSortNumber(folder, b, 2));
+        }
+
+        [Fact]
+        public void FractionalSortNumberIsSavedAndSyncedUnderACommaCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                DateTime since = DateTime.UtcNow.AddMinutes(-1);
+                Note a = AddNote(AddFolder(Note.NOOT_ROOT_ID, "Komma").NoteId, "a");
+                a.SortNumber = 100.5; sys.SetSortNumber(a);
+                Assert.Equal(100.5, NoteSys.GetBase(a.NoteId).SortNumber);
+                Assert.Contains(",100.5,", new SyncDao().GetToServerData(since).ToString());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 using Selvetix.TreedNote.WinPc.Entity;
 using System.Collections.Specialized;
 using System.Data.Common;
@@ -122,10 +123,10 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
             {
                 foreach (Tag curTag in moveLs)
                 {
-                    sqlLs.Add("update NoteTag set SortNumber=" + curTag.SortNumber + ",LastModify='" + nowStr + "' where TagId='" + Esc(curTag.TagId) + "';");
+                    sqlLs.Add("update NoteTag set SortNumber=" + curTag.SortNumber.ToString(CultureInfo.InvariantCulture) + ",LastModify='" + nowStr + "' where TagId='" + Esc(curTag.TagId) + "';");
                 }
             }
-            sqlLs.Add("update NoteTag set SortNumber=" + t.SortNumber + ",ParentId='" + Esc(t.ParentId) + "',LastModify='" + nowStr + "' where TagId='" + Esc(t.TagId) + "';");
+            sqlLs.Add("update NoteTag set SortNumber=" + t.SortNumber.ToString(CultureInfo.InvariantCulture) + ",ParentId='" + Esc(t.ParentId) + "',LastModify='" + nowStr + "' where TagId='" + Esc(t.TagId) + "';");
             String errorInfo;
             return DAHelper.ExecTranBySql(sqlLs, out errorInfo) > 0;
         }
@@ -137,7 +138,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
         /// <param name="parentId"></param>
         public void SetParent(Tag t, String parentId)
         {
-            String sql = "update NoteTag set ParentId='" + Esc(parentId) + "',SortNumber=" + t.SortNumber + ",LastModify='" + DateTimeSys.UtcNowIso + "' where TagId='" + Esc(t.TagId) + "';";
+            String sql = "update NoteTag set ParentId='" + Esc(parentId) + "',SortNumber=" + t.SortNumber.ToString(CultureInfo.InvariantCulture) + ",LastModify='" + DateTimeSys.UtcNowIso + "' where TagId='" + Esc(t.TagId) + "';";
             DAHelper.ExecNonQuery(sql);
         }
 
@@ -277,7 +278,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
             values.Add(TAG_ID, DAHelper.Q(t.TagId));
             values.Add(PARENT_ID, DAHelper.Q(t.ParentId));
             values.Add(TAG_NAME, DAHelper.Q(DAHelper.Fs(t.Name)));
-            values.Add(SORT_NUMBER, t.SortNumber.ToString());
+            values.Add(SORT_NUMBER, t.SortNumber.ToString(CultureInfo.InvariantCulture));
             values.Add(TAG_TYPE, ((int)t.TagType).ToString("D"));
             values.Add(IS_OFTEN, t.IsOften ? "1" : "0");
             values.Add(LAST_MODIFY, DAHelper.Q(DateTimeSys.UtcNowIso));

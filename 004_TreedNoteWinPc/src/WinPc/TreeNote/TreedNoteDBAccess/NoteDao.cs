@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using System.Globalization;
 using System.Text;
 using Selvetix.TreedNote.WinPc.Entity;
 using System.Collections.Specialized;
@@ -163,7 +164,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
             map.Add(TAGS, DAHelper.Q(DAHelper.Fs(t.Tags)));
             map.Add(FLAG, t.Flag.ToString());
             map.Add(LEVEL, t.Level.ToString());
-            map.Add(SORT_NUMBER, t.SortNumber.ToString());
+            map.Add(SORT_NUMBER, t.SortNumber.ToString(CultureInfo.InvariantCulture));
             map.Add(SET_ANNEX_PATH, "1");
 
             var now = DAHelper.Q(DateTimeSys.UtcNowIso);
@@ -273,7 +274,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
         /// <param name="note">Note</param>
         public void SetSortNumber(Note note)
         {
-            var sql = "update Note set SortNumber=" + note.SortNumber +
+            var sql = "update Note set SortNumber=" + note.SortNumber.ToString(CultureInfo.InvariantCulture) +
                ",LastModify='" + DateTimeSys.UtcNowIso +  
                 "' where NoteId='" + DAHelper.Fs(note.NoteId) + "';";
 
@@ -550,7 +551,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
             foreach (var note in ls)
             {
                 slSql.Add("update Note set ParentId='" + DAHelper.Fs(parentId) + "',SortNumber=" +
-                    note.SortNumber + ",LastModify='" + DateTimeSys.UtcNowIso + "',LastEditTime='" + DateTimeSys.UtcNowIso +
+                    note.SortNumber.ToString(CultureInfo.InvariantCulture) + ",LastModify='" + DateTimeSys.UtcNowIso + "',LastEditTime='" + DateTimeSys.UtcNowIso +
                     "' where NoteId='" + DAHelper.Fs(note.NoteId) + "';");
             }
 
@@ -637,14 +638,14 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
             {
                 foreach (var item in moveLs)
                 {
-                    slSql.Add("update Note set SortNumber=" + item.SortNumber +
+                    slSql.Add("update Note set SortNumber=" + item.SortNumber.ToString(CultureInfo.InvariantCulture) +
                     ",LastModify='" + conditon1 +
                     "' where NoteId='" + DAHelper.Fs(item.NoteId) + "';");
                 }
             }
                         
 
-            slSql.Add("update Note set SortNumber=" + t.SortNumber + ",ParentId='" + DAHelper.Fs(t.ParentId) +
+            slSql.Add("update Note set SortNumber=" + t.SortNumber.ToString(CultureInfo.InvariantCulture) + ",ParentId='" + DAHelper.Fs(t.ParentId) +
                     "',LastModify='" + conditon1 +
                     "' where NoteId='" + DAHelper.Fs(t.NoteId) + "';");
 

@@ -1,6 +1,7 @@
 using System;
 using System.Data.Common;
 using System.Text;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Data;
 using Selvetix.TreedNote.WinPc.Entity;
@@ -111,7 +112,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
               + r["Level"].ToString() + ","
               + r["Flag"].ToString() + ","
               + FsSync(r["Tags"].ToString()) + ","
-              + r["SortNumber"].ToString() + ","
+              + Convert.ToString(r["SortNumber"], CultureInfo.InvariantCulture) + ","
               + r["IsDel"].ToString() + ","
               + r["IsOften"].ToString() + ","
               + r["IsEncrypt"].ToString() + ","
@@ -175,7 +176,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
               + FsSync(r["TagName"].ToString()) + ","
               + r["ParentId"].ToString() + ","
               + r["TagType"].ToString() + ","
-              + r["SortNumber"].ToString() + ","
+              + Convert.ToString(r["SortNumber"], CultureInfo.InvariantCulture) + ","
               + r["IsOften"].ToString() + ","
               + GetDateStr(r["LastModify"].ToString()) + ","//最后修改时间
               + GetDateStr(r["CreateTime"].ToString());//创建时间
