@@ -17,6 +17,8 @@ namespace Selvetix.TreedNote.WinPc.Tests
             ConfigSys.DefListViewParam = "folder:1";
             ConfigSys.EntryPw = "note-pw";
 
+            new ConfigDao().InsertUserConfig("InviteCode", "invite-link");
+
             ConfigSys cs = new ConfigSys();
             cs.LoadClientConfig();
             cs.LoadUserConfig();
@@ -25,6 +27,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
             Assert.Equal("secret-pw", ConfigSys.UserPw);
             Assert.Equal("folder:1", ConfigSys.DefListViewParam);
             Assert.Equal("note-pw", ConfigSys.EntryPw);
+            Assert.Equal("invite-link", ConfigSys.InviteCode);
             string stored = new ConfigDao().GetClientConfig()[ConfigSys.UserPwKey];
             Assert.False(string.IsNullOrEmpty(stored));
             Assert.DoesNotContain("secret-pw", stored);

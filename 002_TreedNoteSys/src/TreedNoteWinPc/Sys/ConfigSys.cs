@@ -303,11 +303,15 @@ namespace Selvetix.TreedNote.WinPc.Sys
             }
         }
 
-        private static string mInviteCode = "";
+        private static string mInviteCode = "no";
         public static string InviteCode
         {
             get
             {
+                if (mInviteCode == "no")
+                {
+                    mInviteCode = GetString(INVITE_CODE, "", false);
+                }
                 return ConfigSys.mInviteCode;
             }
             set
