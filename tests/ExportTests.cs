@@ -38,19 +38,23 @@ namespace Selvetix.TreedNote.WinPc.Tests
         {
             Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "导出文件夹" };
             Assert.True(sys.AddFolder(folder));
-            Assert.True(sys.AddNote(new Note { ParentId = folder.NoteId, Title = "会议记录", Body = "<p>下周一开会</p>" }));
+            string annex = AnnexUtil.GetAnnexDirPath();
+            Assert.True(sys.AddNote(new Note { ParentId = folder.NoteId, Title = "Tom's <会议记录>", Body = "<p>下周一开会</p><p><img tag='attAnnex' src='"
+                + annex + "Att1.png'><img tag='attAnnex' src='" + annex + "Att2.png'></p>" }));
             Assert.True(sys.AddNote(new Note { ParentId = folder.NoteId, Title = "空白笔记" }));
             string dir = NewPath("导出文件夹");
 
             Assert.True(new ShareHelper().OutToHtml(dir, new NoteListParam(emNoteListType.Folder, folder.NoteId)));
 
             string nav = File.ReadAllText(Path.Combine(dir, "小筑笔记_导航.html"));
-            Assert.Contains("会议记录", nav);
+            Assert.Contains("&lt;会议记录&gt;", nav);
             Assert.Contains("空白笔记", nav);
             StringBuilder pages = new StringBuilder();
             foreach (Match link in Regex.Matches(nav, @"toSrc\('([^']+)'\)"))
-                pages.Append(File.ReadAllText(Path.Combine(dir, link.Groups[1].Value)));
+                pages.Append(File.ReadAllText(Path.Combine(dir, Uri.UnescapeDataString(link.Groups[1].Value))));
             Assert.Contains("<p>下周一开会</p>", pages.ToString());
+            Assert.Contains("src='annex/Att1.png'", pages.ToString());
+            Assert.Contains("src='annex/Att2.png'", pages.ToString());
             Assert.True(File.Exists(Path.Combine(dir, "css", "bootstrap3.3.7.css")));
         }
 
@@ -62,7 +66,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
             string image = "Att" + Guid.NewGuid().ToString("N") + ".png";
             using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(40, 30))
                 bmp.Save(AnnexUtil.GetAnnexDirPath() + image, System.Drawing.Imaging.ImageFormat.Png);
-            Note note = new Note { ParentId = folder.NoteId, Title = "读书笔记",
+            Note note = new Note { ParentId = folder.NoteId, Title = "List<String> 笔记",
                 Body = "<p>第一章<img tag='attAnnex' src='" + AnnexUtil.GetAnnexDirPath() + image + "'/></p>" };
             Assert.True(sys.AddNote(note));
             Assert.True(sys.AddNote(new Note { ParentId = note.NoteId, Title = "摘抄", Body = "<p>学而时习之</p>" }));
@@ -72,7 +76,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
 
             Assert.StartsWith("%PDF", File.ReadAllText(path + ".pdf"));
             string text = Run("pdftotext", "-enc UTF-8 \"" + path + ".pdf\" -");
-            foreach (string s in new[] { "读书笔记", "第一章", "摘抄", "学而时习之" })
+            foreach (string s in new[] { "List<String> 笔记", "第一章", "摘抄", "学而时习之" })
                 Assert.Contains(s, text);
             Assert.Contains("image", Run("pdfimages", "-list \"" + path + ".pdf\"").Split('\n')[2]);
         }

@@ -89,9 +89,17 @@ namespace Selvetix.TreedNote.WinPc.Tests
             new NoteSys().AddFolder(folder);
 
             TreeView nav;
-            using (OpenMain(out nav))
+            using (FrmMain main = OpenMain(out nav))
             {
                 Assert.Contains(nav.Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("主窗口文件夹"));
+                // 重命名 edits the name, not the name with its count
+                TreeNode named = FormDriver.Node(nav, n => n.Text.StartsWith("主窗口文件夹"));
+                typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(nav, new object[] { new TreeNodeMouseClickEventArgs(named, MouseButtons.Right, 1, 0, 0) });
+                FormDriver.Field<ToolStripMenuItem>(FormDriver.Field<Form>(main, "mLeftNavBarFrm"), "tsmiRename").PerformClick();
+                nav.Controls.OfType<TextBox>().Single().Text += "改";
+                named.EndEdit(false);
+                Assert.Equal("主窗口文件夹改", NoteSys.GetBase(folder.NoteId).Title);
                 // a double-click on 常用.星标 or 最近 opens no edit window
                 foreach (TreeNode node in nav.Nodes.Cast<TreeNode>().Where(n => new[] { "Often", "Lately" }.Contains(((NavNodeClass)n.Tag).ID)))
                     foreach (int clicks in new[] { 1, 2 })

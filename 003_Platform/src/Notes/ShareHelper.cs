@@ -39,7 +39,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             NoteSys.GetDescendantsTree(note);
             StringBuilder sb = new StringBuilder("<html><head></head><body>");
             sb.Append("<div>");
-            sb.Append("<p style='width:100%;text-align:center;font-size:16px;padding-bottom:30px'>" + note.Title + "</p>");
+            sb.Append("<p style='width:100%;text-align:center;font-size:16px;padding-bottom:30px'>" + System.Web.HttpUtility.HtmlEncode(note.Title) + "</p>");
             if (note.Body.Length > 1)
             {
                 sb.Append("<p>");
@@ -88,7 +88,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             NoteSys.GetDescendantsTree(note);
             StringBuilder sb = new StringBuilder("<html><head></head><body>");
             sb.Append("<div>");
-            sb.Append("<p style='width:100%;text-align:center;font-size:16px;padding-bottom:30px'>" + note.Title + "</p>");
+            sb.Append("<p style='width:100%;text-align:center;font-size:16px;padding-bottom:30px'>" + System.Web.HttpUtility.HtmlEncode(note.Title) + "</p>");
             if (note.Body.Length > 1)
             {
                 sb.Append("<p>");
@@ -153,7 +153,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             foreach (Note item in ls)
             {
                 Note n2 = NoteSys.GetBase(item.NoteId);
-                sb.Append("<li>"+n2.Title);
+                sb.Append("<li>"+System.Web.HttpUtility.HtmlEncode(n2.Title));
                 if (n2.Body.Length < 1) { sb.Append("</li>"); }
                 else
                 {
@@ -303,7 +303,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     string path = parentPath + "/" + name;
                     Directory.CreateDirectory(path);
                     //开始树节点
-                    sbNav.Append("<li><span class='folder'>" + item.Title + "</span>");
+                    sbNav.Append("<li><span class='folder'>" + System.Web.HttpUtility.HtmlEncode(item.Title) + "</span>");
 
                     IList<Note> li = NoteSys.GetChilds(item.NoteId);
                     OutList(li, path,rootPath,level+1,ref sbNav);
@@ -362,8 +362,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             string htmPath = parentPath + "/" + fileName+".html";
             htmPath = htmPath.Replace(rootPath+"/", "");
             htmPath = htmPath.Replace("\\", "/");
-            sbNav.Append("<li><span class='file'><a href=\"javascript:toSrc('" + htmPath + "')\">"
-                + note.Title + "</a></span>");
+            sbNav.Append("<li><span class='file'><a href=\"javascript:toSrc('" + string.Join("/", Array.ConvertAll(htmPath.Split('/'), Uri.EscapeDataString)) + "')\">"
+                + System.Web.HttpUtility.HtmlEncode(note.Title) + "</a></span>");
 
             IList<Note> li = note.GetChilds();
             if (li.Count > 0)//写入子目录
@@ -472,7 +472,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             StringBuilder sb = new StringBuilder();
             int endIndex = 0;
             //只匹配非闭合html标签
-            string pattern = @"<[\s\S]+?src=['|""](\S+)['|""][\s\S]+?>";
+            string pattern = @"<[\s\S]+?src=['|""](\S+)['|""][\s\S]*?>";
 
             foreach (Match item in Regex.Matches(htmlDoc, pattern, RegexOptions.IgnoreCase))
             {
@@ -496,7 +496,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         /// <param name="newPath"></param>
         private string ReplaceBodyContent(string body,string title, string cssPath)
         {
-            return this.HtmlStr.Replace("%title", title).Replace("%cssPath%",cssPath).Replace("%body", body);
+            return this.HtmlStr.Replace("%title", System.Web.HttpUtility.HtmlEncode(title)).Replace("%cssPath%",cssPath).Replace("%body", body);
         }
 
 
@@ -824,7 +824,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             sb.Append("<div>");
             if (!string.IsNullOrEmpty(title))
             {
-                sb.Append("<p style='width:100%;text-align:center;font-size:16px;padding-bottom:30px'>" + title + "</p>");
+                sb.Append("<p style='width:100%;text-align:center;font-size:16px;padding-bottom:30px'>" + System.Web.HttpUtility.HtmlEncode(title) + "</p>");
             }
             string temp = SetImageMaxWidth(body);
             temp = Regex.Replace(temp,@"\.\./Att", AnnexUtil.GetAnnexDirPath()+@"Att", RegexOptions.IgnoreCase);
@@ -844,7 +844,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             StringBuilder sb = new StringBuilder();
             int endIndex = 0;
             //只匹配非闭合html标签
-            string pattern = @"<img[\s\S]+?src=['|""](\S+)['|""][\s\S]+?>";
+            string pattern = @"<img[\s\S]+?src=['|""](\S+)['|""][\s\S]*?>";
             foreach (Match item in Regex.Matches(htmlDoc, pattern, RegexOptions.IgnoreCase))
             {
                 if (System.Text.RegularExpressions.Regex.IsMatch(item.Groups[0].Value, @"tag=['|""]attAnnex['|""]", System.Text.RegularExpressions.RegexOptions.IgnoreCase) && item.Groups.Count >= 2)
@@ -882,7 +882,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             sb.Append("<div>");
             if (!string.IsNullOrEmpty(title))
             {
-                sb.Append("<p style='width:100%;text-align:center;font-size:16px;padding-bottom:30px'>" + title + "</p>");
+                sb.Append("<p style='width:100%;text-align:center;font-size:16px;padding-bottom:30px'>" + System.Web.HttpUtility.HtmlEncode(title) + "</p>");
             }
            
             sb.Append(body);

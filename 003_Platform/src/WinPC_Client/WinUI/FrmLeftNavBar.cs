@@ -519,6 +519,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI
 
             _canEdit = true;
 
+            //结点文字含数目，编辑时只显示名称
+            tvMain.SelectedNode.Text = SelectedNoteClass.Name;
             tvMain.SelectedNode.BeginEdit();
         }
         
