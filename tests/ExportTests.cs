@@ -51,7 +51,8 @@ namespace Selvetix.TreedNote.WinPc.Tests
             Assert.Contains("空白笔记", nav);
             StringBuilder pages = new StringBuilder();
             foreach (Match link in Regex.Matches(nav, @"toSrc\('([^']+)'\)"))
-                pages.Append(File.ReadAllText(Path.Combine(dir, Uri.UnescapeDataString(link.Groups[1].Value))));
+                //decoded once as a javascript: link, once as the page's URL
+                pages.Append(File.ReadAllText(Path.Combine(dir, Uri.UnescapeDataString(Uri.UnescapeDataString(link.Groups[1].Value)))));
             Assert.Contains("<p>下周一开会</p>", pages.ToString());
             Assert.Contains("src='annex/Att1.png'", pages.ToString());
             Assert.Contains("src='annex/Att2.png'", pages.ToString());

@@ -362,7 +362,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             string htmPath = parentPath + "/" + fileName+".html";
             htmPath = htmPath.Replace(rootPath+"/", "");
             htmPath = htmPath.Replace("\\", "/");
-            sbNav.Append("<li><span class='file'><a href=\"javascript:toSrc('" + string.Join("/", Array.ConvertAll(htmPath.Split('/'), Uri.EscapeDataString)) + "')\">"
+            //javascript:链接执行前会先做一次百分号解码
+            sbNav.Append("<li><span class='file'><a href=\"javascript:toSrc('" + string.Join("/", Array.ConvertAll(htmPath.Split('/'), p => Uri.EscapeDataString(p).Replace("%", "%25"))) + "')\">"
                 + System.Web.HttpUtility.HtmlEncode(note.Title) + "</a></span>");
 
             IList<Note> li = note.GetChilds();
