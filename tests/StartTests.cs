@@ -82,6 +82,16 @@ namespace Selvetix.TreedNote.WinPc.Tests
             return main;
         }
 
+        /// <summary>
+        /// Right-clicks a node of the navigation tree and clicks an item of its menu.
+        /// </summary>
+        private static void NavMenu(FrmMain main, TreeView nav, TreeNode node, string item)
+        {
+            typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(nav, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, 0, 0) });
+            FormDriver.Field<ToolStripMenuItem>(FormDriver.Field<Form>(main, "mLeftNavBarFrm"), item).PerformClick();
+        }
+
         [Fact]
         public void MainWindowOpensAndListsTheFolders()
         {
@@ -94,9 +104,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
                 Assert.Contains(nav.Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("主窗口文件夹"));
                 // 重命名 edits the name, not the name with its count
                 TreeNode named = FormDriver.Node(nav, n => n.Text.StartsWith("主窗口文件夹"));
-                typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(nav, new object[] { new TreeNodeMouseClickEventArgs(named, MouseButtons.Right, 1, 0, 0) });
-                FormDriver.Field<ToolStripMenuItem>(FormDriver.Field<Form>(main, "mLeftNavBarFrm"), "tsmiRename").PerformClick();
+                NavMenu(main, nav, named, "tsmiRename");
                 nav.Controls.OfType<TextBox>().Single().Text += "改";
                 named.EndEdit(false);
                 Assert.Equal("主窗口文件夹改", NoteSys.GetBase(folder.NoteId).Title);
@@ -122,10 +130,8 @@ namespace Selvetix.TreedNote.WinPc.Tests
             using (FrmMain main = OpenMain(out nav))
             {
                 TreeNode node = FormDriver.Node(nav, n => n.Text.StartsWith("F-Beta"));
-                typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(nav, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, 0, 0) });
                 FormDriver.Confirm();
-                FormDriver.Field<ToolStripMenuItem>(FormDriver.Field<Form>(main, "mLeftNavBarFrm"), "tsmiDel").PerformClick();
+                NavMenu(main, nav, node, "tsmiDel");
             }
             Assert.True(NoteSys.GetBase(beta.NoteId).IsDel);
             Assert.False(NoteSys.GetBase(alpha.NoteId).IsDel);
