@@ -5,7 +5,7 @@ namespace Selvetix.TreedNote.WinPc.Entity
 {
     public class Note : IEquatable<Note>
     {
-        public const String NOOT_ROOT_ID = "0";
+        public const String NOTE_ROOT_ID = "0";
         private String noteId = "";
         private String parentId = "";
         private String title;
@@ -158,7 +158,7 @@ namespace Selvetix.TreedNote.WinPc.Entity
 
         public bool HasParent()
         {
-            return !this.ParentId.Equals(NOOT_ROOT_ID);
+            return !this.ParentId.Equals(NOTE_ROOT_ID);
         }
 
         public IList<Note> GetChilds()

@@ -8,7 +8,7 @@ namespace Selvetix.TreedNote.WinPc.Entity
         public const String TAG_ROOT_ID = "0";
 
         private String tagId = "";
-        private String parentId = "0";
+        private String parentId = TAG_ROOT_ID;
         private String name = "";
         private emTagType tagType = emTagType.Tag;
         private bool isOften = false;

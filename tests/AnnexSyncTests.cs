@@ -37,7 +37,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
             {
                 ConfigSys.UserEmail = "annex@test.local";
                 ConfigSys.UserPw = "pw";
-                Note note = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "图片笔记" };
+                Note note = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "图片笔记" };
                 Assert.True(new NoteSys().AddNote(note));
                 string dir = AnnexUtil.GetAnnexDirPath();
                 string name = "Att" + Guid.NewGuid().ToString("N") + ".png";

@@ -36,7 +36,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void FolderIsExportedToHtml()
         {
-            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "导出文件夹" };
+            Note folder = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "导出文件夹" };
             Assert.True(sys.AddFolder(folder));
             string annex = AnnexUtil.GetAnnexDirPath();
             Assert.True(sys.AddNote(new Note { ParentId = folder.NoteId, Title = "Tom's <会议记录>", Body = "<p>下周一开会</p><p><img tag='attAnnex' src='"
@@ -62,7 +62,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void NoteTreeIsExportedToPdf()
         {
-            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "导出树" };
+            Note folder = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "导出树" };
             Assert.True(sys.AddFolder(folder));
             string image = "Att" + Guid.NewGuid().ToString("N") + ".png";
             using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(40, 30))
@@ -85,7 +85,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void ExportWindowsAreDisposedWhenTheyClose()
         {
-            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "导出窗口" };
+            Note folder = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "导出窗口" };
             Assert.True(sys.AddFolder(folder));
             Note note = new Note { ParentId = folder.NoteId, Title = "窗口笔记" };
             Assert.True(sys.AddNote(note));

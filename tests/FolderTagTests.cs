@@ -43,8 +43,8 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void FolderIsAddedRenamedAndMovedButNotIntoItsChild()
         {
-            Note a = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "甲夹" };
-            Note b = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "乙夹" };
+            Note a = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "甲夹" };
+            Note b = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "乙夹" };
             sys.AddFolder(a);
             sys.AddFolder(b);
 
@@ -68,13 +68,13 @@ namespace Selvetix.TreedNote.WinPc.Tests
                 Assert.NotEqual(DialogResult.OK, frm.DialogResult);
                 Assert.Contains(frm.Controls.Cast<Control>(), l => l.Text == "上级不能是自己或子孙");
             }
-            Assert.Equal(Note.NOOT_ROOT_ID, NoteSys.GetBase(b.NoteId).ParentId);
+            Assert.Equal(Note.NOTE_ROOT_ID, NoteSys.GetBase(b.NoteId).ParentId);
         }
 
         [Fact]
         public void TagAddedInTheTagSelectionIsSetOnTheNote()
         {
-            Note note = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "带标签的笔记" };
+            Note note = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "带标签的笔记" };
             sys.AddNote(note);
 
             using (FrmNote frm = new FrmNote())

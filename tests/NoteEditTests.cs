@@ -35,7 +35,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void NewNoteIsSavedWithTitleTagParentLevelAndOften()
         {
-            Note parent = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "周记本" };
+            Note parent = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "周记本" };
             sys.AddFolder(parent);
             Tag tag = new Tag { Name = "周记" };
             new TagSys().AddTag(tag);
@@ -60,7 +60,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         {
             ConfigSys.EntryPw = "";
             Note note;
-            using (FrmNote frm = AddNote(Note.NOOT_ROOT_ID, "", "加密日记", "<p>秘密</p>"))
+            using (FrmNote frm = AddNote(Note.NOTE_ROOT_ID, "", "加密日记", "<p>秘密</p>"))
             {
                 // no note password yet: the lock button asks for one first
                 Answer<FrmNotePwSet>(set =>
@@ -108,7 +108,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         public void FreeAccountCannotSaveANoteOverTheLimit()
         {
             ConfigSys.EndDate = null;
-            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "满额" };
+            Note folder = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "满额" };
             sys.AddFolder(folder);
             for (int i = sys.GetNoteCount(2); i < UserLimit.FREE_NOTE_SUM; i++)
                 sys.AddNote(new Note { ParentId = folder.NoteId, Title = "旧笔记" + i });

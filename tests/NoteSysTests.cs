@@ -32,7 +32,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void FolderAndNoteAreAddedAndListed()
         {
-            Note folder = AddFolder(Note.NOOT_ROOT_ID, "工作");
+            Note folder = AddFolder(Note.NOTE_ROOT_ID, "工作");
             AddNote(folder.NoteId, "周报", "<p>本周</p>");
 
             Assert.Contains(NoteSys.GetChilds(folder.NoteId), n => n.Title == "周报");
@@ -43,7 +43,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void NoteGoesToRecycleBinIsRestoredDeletedAndBinCleared()
         {
-            Note folder = AddFolder(Note.NOOT_ROOT_ID, "回收");
+            Note folder = AddFolder(Note.NOTE_ROOT_ID, "回收");
             Note parent = AddNote(folder.NoteId, "父笔记");
             Note child = AddNote(parent.NoteId, "子笔记");
 
@@ -68,7 +68,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void SearchFindsTitleAndBody()
         {
-            Note folder = AddFolder(Note.NOOT_ROOT_ID, "搜索");
+            Note folder = AddFolder(Note.NOTE_ROOT_ID, "搜索");
             AddNote(folder.NoteId, "苹果价格", "<p>香蕉</p>");
 
             Assert.Contains(sys.GetBySearchTitle("苹果"), n => n.Title == "苹果价格");
@@ -79,7 +79,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void EncryptedBodyRoundTrip()
         {
-            Note folder = AddFolder(Note.NOOT_ROOT_ID, "加密");
+            Note folder = AddFolder(Note.NOTE_ROOT_ID, "加密");
             Note note = AddNote(folder.NoteId, "密码", "<p>秘密内容</p>");
 
             NoteSys.SetEncrypt(note, true);
@@ -97,7 +97,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void SortNumberFallsBetweenNeighboursAndAtTheEnds()
         {
-            Note folder = AddFolder(Note.NOOT_ROOT_ID, "排序");
+            Note folder = AddFolder(Note.NOTE_ROOT_ID, "排序");
             Note a = AddNote(folder.NoteId, "a");
             Note b = AddNote(folder.NoteId, "b");
             a.SortNumber = 100; sys.SetSortNumber(a);
@@ -117,7 +117,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
             try
             {
                 DateTime since = DateTime.UtcNow.AddMinutes(-1);
-                Note a = AddNote(AddFolder(Note.NOOT_ROOT_ID, "Komma").NoteId, "a");
+                Note a = AddNote(AddFolder(Note.NOTE_ROOT_ID, "Komma").NoteId, "a");
                 a.SortNumber = 100.5; sys.SetSortNumber(a);
                 Assert.Equal(100.5, NoteSys.GetBase(a.NoteId).SortNumber);
                 Assert.Contains(",100.5,", new SyncDao().GetToServerData(since).ToString());
@@ -151,7 +151,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void FolderCannotMoveIntoItselfOrItsChild()
         {
-            Note top = AddFolder(Note.NOOT_ROOT_ID, "上层");
+            Note top = AddFolder(Note.NOTE_ROOT_ID, "上层");
             Note sub = AddFolder(top.NoteId, "下层");
 
             Assert.True(sys.IsSelfOrChild(top.NoteId, top.NoteId));
@@ -160,13 +160,13 @@ namespace Selvetix.TreedNote.WinPc.Tests
 
             top.ParentId = sub.NoteId;
             Assert.Equal(-2, sys.SetFolderTitleAndParent(top));
-            Assert.Equal(Note.NOOT_ROOT_ID, NoteSys.GetBase(top.NoteId).ParentId);
+            Assert.Equal(Note.NOTE_ROOT_ID, NoteSys.GetBase(top.NoteId).ParentId);
         }
 
         [Fact]
         public void SameNameFolderGetsANewName()
         {
-            Note parent = AddFolder(Note.NOOT_ROOT_ID, "同名");
+            Note parent = AddFolder(Note.NOTE_ROOT_ID, "同名");
             AddFolder(parent.NoteId, "资料");
             Note second = AddFolder(parent.NoteId, "资料");
 

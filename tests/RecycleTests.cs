@@ -27,7 +27,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void NotesGoToTheBinAndAreRestoredDeletedForGoodAndCleared()
         {
-            Note parent = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "回收父" };
+            Note parent = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "回收父" };
             sys.AddNote(parent);
             Note a = new Note { ParentId = parent.NoteId, Title = "回收甲" };
             Note b = new Note { ParentId = parent.NoteId, Title = "回收乙" };

@@ -22,9 +22,9 @@ namespace Selvetix.TreedNote.WinPc.Tests
         public void SearchBoxListsTheNotesWithTheWordInTitleOrBody()
         {
             NoteSys sys = new NoteSys();
-            sys.AddNote(new Note { ParentId = Note.NOOT_ROOT_ID, Title = "樱桃树" });
-            sys.AddNote(new Note { ParentId = Note.NOOT_ROOT_ID, Title = "果酱做法", Body = "<p>樱桃和糖</p>" });
-            sys.AddNote(new Note { ParentId = Note.NOOT_ROOT_ID, Title = "苹果树" });
+            sys.AddNote(new Note { ParentId = Note.NOTE_ROOT_ID, Title = "樱桃树" });
+            sys.AddNote(new Note { ParentId = Note.NOTE_ROOT_ID, Title = "果酱做法", Body = "<p>樱桃和糖</p>" });
+            sys.AddNote(new Note { ParentId = Note.NOTE_ROOT_ID, Title = "苹果树" });
 
             using (FrmMain main = new FrmMain())
             {

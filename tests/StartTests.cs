@@ -47,7 +47,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
                     Assert.Equal("Email或密码错误", Find<Label>(frm, "lblMsg").Text);
                 }
                 Assert.Equal("pw1", ConfigSys.UserPw);
-                Note old = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "旧账户" };
+                Note old = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "旧账户" };
                 new NoteSys().AddFolder(old);
 
                 using (FrmLogin frm = Login("second@test.local", "pw2"))
@@ -95,7 +95,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void MainWindowOpensAndListsTheFolders()
         {
-            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "主窗口文件夹" };
+            Note folder = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "主窗口文件夹" };
             new NoteSys().AddFolder(folder);
 
             TreeView nav;
@@ -121,8 +121,8 @@ namespace Selvetix.TreedNote.WinPc.Tests
         [Fact]
         public void RightClickedFolderIsTheOneTheMenuDeletes()
         {
-            Note alpha = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "F-Alpha" };
-            Note beta = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "F-Beta" };
+            Note alpha = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "F-Alpha" };
+            Note beta = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "F-Beta" };
             new NoteSys().AddFolder(alpha);
             new NoteSys().AddFolder(beta);
 

@@ -16,7 +16,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         {
             DateTime since = DateTime.UtcNow.AddMinutes(-1);
             NoteSys sys = new NoteSys();
-            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "同步, 出" };
+            Note folder = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "同步, 出" };
             sys.AddFolder(folder);
             Note gone = new Note { ParentId = folder.NoteId, Title = "将删除" };
             sys.AddNote(gone);

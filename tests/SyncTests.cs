@@ -36,7 +36,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         public void NotesGoBothWaysBetweenTwoDevices()
         {
             NoteSys sys = new NoteSys();
-            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "同步" };
+            Note folder = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "同步" };
             Assert.True(sys.AddFolder(folder));
             Note mine = new Note { ParentId = folder.NoteId, Title = "设备一", Body = "<p>一</p>" };
             Assert.True(sys.AddNote(mine));

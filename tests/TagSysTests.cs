@@ -17,7 +17,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
             Assert.Equal(1, tagSys.AddTag(tag));
 
             NoteSys noteSys = new NoteSys();
-            Note folder = new Note { ParentId = Note.NOOT_ROOT_ID, Title = "标签夹" };
+            Note folder = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "标签夹" };
             noteSys.AddFolder(folder);
             Note a = new Note { ParentId = folder.NoteId, Title = "甲" };
             Note b = new Note { ParentId = folder.NoteId, Title = "乙" };

@@ -28,7 +28,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         /// </summary>
         private Note NoteWithChilds(string title, params double[] sorts)
         {
-            Note note = new Note { ParentId = Note.NOOT_ROOT_ID, Title = title };
+            Note note = new Note { ParentId = Note.NOTE_ROOT_ID, Title = title };
             sys.AddNote(note);
             for (int i = 0; i < sorts.Length; i++)
             {

@@ -47,7 +47,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess {
     public void AddSampleAfterNewUser() {
       Note folder = new Note();
       folder.NoteId = Guid.NewGuid().ToString();
-      folder.ParentId = Note.NOOT_ROOT_ID;
+      folder.ParentId = Note.NOTE_ROOT_ID;
       folder.Title = "我的笔记";
       folder.NoteType = emNoteType.Folder;
 
