@@ -321,36 +321,36 @@ namespace Selvetix.TreedNote.WinPc.Sys
             }
         }
 
-        public static string GetString(string key, string defaultVaue, bool fromCllientConfig)
+        public static string GetString(string key, string defaultValue, bool fromClientConfig)
         {
-            string value = fromCllientConfig ? MClientConfig[key] : MUserConfig[key];
+            string value = fromClientConfig ? MClientConfig[key] : MUserConfig[key];
             if (value == null)
             {
-                if (fromCllientConfig)
+                if (fromClientConfig)
                 {
-                    new ConfigDao().InsertClientConfig(key, defaultVaue);
-                    MClientConfig.Add(key, defaultVaue);
+                    new ConfigDao().InsertClientConfig(key, defaultValue);
+                    MClientConfig.Add(key, defaultValue);
                 }
                 else
                 {
-                    new ConfigDao().InsertUserConfig(key, defaultVaue);
-                    MUserConfig.Add(key, defaultVaue);
+                    new ConfigDao().InsertUserConfig(key, defaultValue);
+                    MUserConfig.Add(key, defaultValue);
                 }
 
-                return defaultVaue;
+                return defaultValue;
             }
             return value.Trim();
         }
-        public static void SetValue(string key, string value, bool toCllientConfig)
+        public static void SetValue(string key, string value, bool toClientConfig)
         {
-            string oldValue = toCllientConfig ? MClientConfig[key] : MUserConfig[key];
+            string oldValue = toClientConfig ? MClientConfig[key] : MUserConfig[key];
             if (oldValue == null)
             {
-                GetString(key, value, toCllientConfig);
+                GetString(key, value, toClientConfig);
                 return;
             }
 
-            if (toCllientConfig)
+            if (toClientConfig)
             {
                 new ConfigDao().UpdateClientConfig(key, value);
                 MClientConfig[key] = value;

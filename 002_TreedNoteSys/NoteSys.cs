@@ -14,32 +14,32 @@ namespace Selvetix.TreedNote.WinPc.Sys
 
         #region Event 监听
 
-        private static NoteHandler HandleListerner;
+        private static NoteHandler HandleListener;
         public static event NoteHandler NoteHandled
         {
             add
             {
-                NoteHandler handler2;
-                NoteHandler comparand = HandleListerner;
+                NoteHandler original;
+                NoteHandler current = HandleListener;
                 do
                 {
-                    handler2 = comparand;
-                    NoteHandler handler3 = (NoteHandler)Delegate.Combine(handler2, value);
-                    comparand = System.Threading.Interlocked.CompareExchange<NoteHandler>(ref HandleListerner, handler3, handler2);
+                    original = current;
+                    NoteHandler updated = (NoteHandler)Delegate.Combine(original, value);
+                    current = System.Threading.Interlocked.CompareExchange<NoteHandler>(ref HandleListener, updated, original);
                 }
-                while (comparand != handler2);
+                while (current != original);
             }
             remove
             {
-                NoteHandler handler2;
-                NoteHandler comparand = HandleListerner;
+                NoteHandler original;
+                NoteHandler current = HandleListener;
                 do
                 {
-                    handler2 = comparand;
-                    NoteHandler handler3 = (NoteHandler)Delegate.Remove(handler2, value);
-                    comparand = System.Threading.Interlocked.CompareExchange<NoteHandler>(ref HandleListerner, handler3, handler2);
+                    original = current;
+                    NoteHandler updated = (NoteHandler)Delegate.Remove(original, value);
+                    current = System.Threading.Interlocked.CompareExchange<NoteHandler>(ref HandleListener, updated, original);
                 }
-                while (comparand != handler2);
+                while (current != original);
             }
         }
 
@@ -80,7 +80,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
         {
             folderCache = null;
             folderCache = new Note();
-            folderCache.NoteId = "0";
+            folderCache.NoteId = Note.NOTE_ROOT_ID;
             folderCache.ParentId = "";
             folderCache.Title = "root";
             BuildFolderCache(folderCache);
@@ -102,7 +102,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
 
             foreach (Note childFolder in folders)
             {
-                childFolder.Body = (parentFolder.NoteId == "0") ? childFolder.Title : parentFolder.Body + "." + childFolder.Title;
+                childFolder.Body = (parentFolder.NoteId == Note.NOTE_ROOT_ID) ? childFolder.Title : parentFolder.Body + "." + childFolder.Title;
 
                 parentFolder.GetChilds().Add(childFolder);
                 this.BuildFolderCache(childFolder);
@@ -167,14 +167,13 @@ namespace Selvetix.TreedNote.WinPc.Sys
         /// <returns></returns>
         public static int GetFolderLevel(string noteId)
         {
-            if (noteId == "0") { return 0; }
-            int level = 0;
-            return GetFolderlevel(GetFolderByIdFromCache(noteId), level);
+            if (noteId == Note.NOTE_ROOT_ID) { return 0; }
+            return GetFolderlevel(GetFolderByIdFromCache(noteId), 0);
         }
 
         private static int GetFolderlevel(Note n, int lev)
         {
-            if (n == null || n.ParentId == "0") { return lev; }
+            if (n == null || n.ParentId == Note.NOTE_ROOT_ID) { return lev; }
             return GetFolderlevel(GetFolderByIdFromCache(n.ParentId), lev + 1);
         }
 
@@ -185,7 +184,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
         /// <returns></returns>
         public static bool GetFolderHasChildFolder(string noteId)
         {
-            if (noteId == "0") { return false; }
+            if (noteId == Note.NOTE_ROOT_ID) { return false; }
             Note f = GetFolderByIdFromCache(noteId);
             return f != null && f.GetChilds().Count > 0;
         }
@@ -343,7 +342,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
         public bool SetParent(IList<Note> ls, string parentId)
         {
             if (ls == null || ls.Count < 0) { return true; }
-            if (parentId == null) { parentId = "0"; }
+            if (parentId == null) { parentId = Note.NOTE_ROOT_ID; }
 
             bool hasFolder = false;
 
@@ -640,8 +639,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
                         }
                         interval = 1;
                     }
-                    double frontNum = frontSortNumber + (interval / 2);
-                    note.SortNumber = frontNum;
+                    note.SortNumber = frontSortNumber + (interval / 2);
                 }
             }
             note.ParentId = targetNote.ParentId;
@@ -703,8 +701,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
                         }
                         interval = 1;
                     }
-                    double frontNum = frontSortNumber + (interval / 2);
-                    note.SortNumber = frontNum;
+                    note.SortNumber = frontSortNumber + (interval / 2);
                 }
             }
             note.ParentId = targetNote.ParentId;
@@ -839,7 +836,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
         /// <returns></returns>
         public double GetSortNumber(Note parent, Note note, int type)
         {
-            IList<Note> ls = GetChilds(parent == null ? "0" : parent.NoteId);
+            IList<Note> ls = GetChilds(parent == null ? Note.NOTE_ROOT_ID : parent.NoteId);
             if (ls.Count < 1) { return 100; }
             if (type == 0 || note == null) { return ls[ls.Count - 1].SortNumber + SORT_NUMBER_STEP; }
             int index = GetNoteIndex(ls,note);
@@ -1148,9 +1145,9 @@ namespace Selvetix.TreedNote.WinPc.Sys
         //通知监听
         private static void NotifyListeners(NoteHandleArgs args)
         {
-            if (HandleListerner != null)
+            if (HandleListener != null)
             {
-                HandleListerner(args);
+                HandleListener(args);
             }
         }
         #endregion
