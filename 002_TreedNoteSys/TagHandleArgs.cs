@@ -1,3 +1,6 @@
+using System;
+using Selvetix.TreedNote.WinPc.Entity;
+
 namespace Selvetix.TreedNote.WinPc.Sys {
     public enum emTagHandleType { 
         Add, 
@@ -8,4 +11,15 @@ namespace Selvetix.TreedNote.WinPc.Sys {
         SetParent, 
     }
     public delegate void TagHandler(TagHandleArgs arg);
+
+    public sealed class TagHandleArgs : EventArgs
+    {
+        public Tag theTag;
+        public emTagHandleType doType;
+        public TagHandleArgs(Tag tag, emTagHandleType t)
+        {
+            theTag = tag;
+            doType = t;
+        }
+    }
 }

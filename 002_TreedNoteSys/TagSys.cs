@@ -29,7 +29,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
         {
             tagCache = null;
             tagCache = new Tag();
-            tagCache.TagId = "0";
+            tagCache.TagId = Tag.TAG_ROOT_ID;
             tagCache.ParentId = "";
             tagCache.Name = "root";
             tagCache.FullName = "";
@@ -71,8 +71,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
         }
         public static Tag GetByTagIdFromCache(string tagId)
         {
-            Tag t = GetTagCache();
-            return GetByTagId(t, tagId);
+            return GetByTagId(GetTagCache(), tagId);
         }
         private static Tag GetByTagId(Tag t, string tagId)
         {
@@ -85,9 +84,9 @@ namespace Selvetix.TreedNote.WinPc.Sys
                 return t;
             }
             IList<Tag> childs = t.GetChilds();
-            foreach (Tag i in childs)
+            foreach (Tag child in childs)
             {
-                Tag tmp = GetByTagId(i, tagId);
+                Tag tmp = GetByTagId(child, tagId);
                 if (tmp != null)
                 {
                     return tmp;
@@ -106,7 +105,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
         }
         public static bool HasChildClass(string tagId)
         {
-            if (tagId.Equals("0"))
+            if (tagId.Equals(Tag.TAG_ROOT_ID))
             {
                 return false;
             }
@@ -126,18 +125,16 @@ namespace Selvetix.TreedNote.WinPc.Sys
         }
         public static int GetLevel(string tagId)
         {
-            if (tagId.Equals("0"))
+            if (tagId.Equals(Tag.TAG_ROOT_ID))
             {
                 return 0;
             }
 
-            int lev = 0;
-
-            return Getlevel(GetByTagIdFromCache(tagId), lev);
+            return Getlevel(GetByTagIdFromCache(tagId), 0);
         }
         private static int Getlevel(Tag n, int lev)
         {
-            if (n == null || n.ParentId.Equals("0"))
+            if (n == null || n.ParentId.Equals(Tag.TAG_ROOT_ID))
             {
                 return lev;
             }
@@ -213,12 +210,12 @@ namespace Selvetix.TreedNote.WinPc.Sys
 
         private Tag GetSameNameBrothers(Tag t)
         {
-            Tag tTmp = GetByTagIdFromCache(t.ParentId);
-            if (tTmp == null)
+            Tag parent = GetByTagIdFromCache(t.ParentId);
+            if (parent == null)
             {
                 return null;
             }
-            foreach (Tag tag in tTmp.GetChilds())
+            foreach (Tag tag in parent.GetChilds())
             {
                 if (tag.Name.Equals(t.Name, StringComparison.OrdinalIgnoreCase) && !tag.TagId.Equals(t.TagId))
                 {
@@ -236,7 +233,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
             }
             if (string.IsNullOrEmpty(t.ParentId))
             {
-                t.ParentId = "0";
+                t.ParentId = Tag.TAG_ROOT_ID;
             }
             Tag tParent = GetByTagIdFromCache(t.ParentId);
             if (tParent == null)
@@ -294,13 +291,13 @@ namespace Selvetix.TreedNote.WinPc.Sys
                 return -4;
             }
 
-            bool isLuck = (new DBAccess.TagDao()).Edit(newTag, oldTag);
-            if (isLuck)
+            bool isOk = (new DBAccess.TagDao()).Edit(newTag, oldTag);
+            if (isOk)
             {
                 tagCache = null;
                 NotifyListeners(new TagHandleArgs(newTag, emTagHandleType.Edit));
             }
-            return (isLuck ? 1 : -1);
+            return (isOk ? 1 : -1);
         }
 
         //1==success,-1==fail,-2==名字不能重复,-3-===parameterError
@@ -316,13 +313,13 @@ namespace Selvetix.TreedNote.WinPc.Sys
                 return -2;
             }
 
-            bool isLuck = (new DBAccess.TagDao()).Rename(t, oldName);
-            if (isLuck)
+            bool isOk = (new DBAccess.TagDao()).Rename(t, oldName);
+            if (isOk)
             {
                 tagCache = null;
                 NotifyListeners(new TagHandleArgs(t, emTagHandleType.Edit));
             }
-            return (isLuck ? 1 : -1);
+            return (isOk ? 1 : -1);
         }
 
         public bool SetParent(Tag tag, string parentId)
@@ -333,11 +330,10 @@ namespace Selvetix.TreedNote.WinPc.Sys
             }
             if (parentId == null)
             {
-                parentId = "0";
+                parentId = Tag.TAG_ROOT_ID;
             }
 
-            double sortNumber = GetChildMaxSortNumber(parentId) + 16;
-            tag.SortNumber = sortNumber;
+            tag.SortNumber = GetChildMaxSortNumber(parentId) + 16;
             tag.ParentId = parentId;
             (new DBAccess.TagDao()).SetParent(tag, parentId);
 
@@ -377,13 +373,13 @@ namespace Selvetix.TreedNote.WinPc.Sys
                 return -4;
             }
 
-            bool isLuck = (new DBAccess.TagDao()).MargeTag(t, targetTag);
-            if (isLuck)
+            bool isOk = (new DBAccess.TagDao()).MargeTag(t, targetTag);
+            if (isOk)
             {
                 tagCache = null;
                 NotifyListeners(new TagHandleArgs(targetTag, emTagHandleType.Marge));
             }
-            return (isLuck ? 1 : -1);
+            return (isOk ? 1 : -1);
         }
 
         /// <summary>
@@ -439,8 +435,7 @@ namespace Selvetix.TreedNote.WinPc.Sys
                         }
                         delta = 1;
                     }
-                    double n = preNumber + delta / 2;
-                    tag.SortNumber = n;
+                    tag.SortNumber = preNumber + delta / 2;
                 }
             }
             tag.ParentId = targetTag.ParentId;
@@ -484,17 +479,6 @@ namespace Selvetix.TreedNote.WinPc.Sys
             }
             t.CreateTime = DateTimeSys.UtcToSoftwareTime(t.CreateTime);
             t.LastModify = DateTimeSys.UtcToSoftwareTime(t.LastModify);
-        }
-    }
-
-    public sealed class TagHandleArgs : EventArgs
-    {
-        public Tag theTag;
-        public emTagHandleType doType;
-        public TagHandleArgs(Tag tag, emTagHandleType t)
-        {
-            theTag = tag;
-            doType = t;
         }
     }
 }
