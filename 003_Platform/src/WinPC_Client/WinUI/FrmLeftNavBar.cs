@@ -70,7 +70,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
 
         private void FrmLeftNavBar_Leave(object sender, EventArgs e)
         {
-            SelectedNoteClass = null;
+            SelectedNodeClass = null;
         }
 
         private void FrmLeftNavBar_Disposed(object sender, EventArgs e)
@@ -88,15 +88,15 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         /// <returns></returns>
         public WinUI.Notes.NoteListParam GetSelectedParam()
         {
-            NavNodeClass navClass = SelectedNoteClass;
+            NavNodeClass navClass = SelectedNodeClass;
             if (navClass == null)
             {
                 return null;
             }
-            WinUI.Notes.NoteListParam mParam = new WinUI.Notes.NoteListParam();
-            mParam.ListType = navClass.mNodeType;
-            mParam.ListFactor = (navClass.ID);
-            return mParam;
+            WinUI.Notes.NoteListParam param = new WinUI.Notes.NoteListParam();
+            param.ListType = navClass.mNodeType;
+            param.ListFactor = (navClass.ID);
+            return param;
         }
 
         #endregion
@@ -106,7 +106,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         /// <summary>
         /// 获取或设置导航栏选中
         /// </summary>
-        private NavNodeClass SelectedNoteClass
+        private NavNodeClass SelectedNodeClass
         {
             get
             {
@@ -166,7 +166,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         {
             mInBinding = true;
             
-            NavNodeClass selectedNodeclass = SelectedNoteClass;
+            NavNodeClass selectedNodeclass = SelectedNodeClass;
             if (tvMain.TopNode != null)
             {
                 topNodeClass = (NavNodeClass)tvMain.TopNode.Tag;
@@ -175,8 +175,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI
 
             tvMain.SuspendLayout();
             Entity.Note rootNote = new Entity.Note();
-            rootNote.Title = "根目录";
-            rootNote.NoteId = "0";
+            rootNote.Title = WinUI.Notes.NoteHelper.ROOT_NAME;
+            rootNote.NoteId = Entity.Note.NOTE_ROOT_ID;
             tvMain.Nodes.Add(GetNode(
                 new NavNodeClass(WinUI.Notes.emNoteListType.Folder,
                     rootNote, null)));
@@ -192,30 +192,30 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             this.BindTag();
             this.BindFolder();
             tvMain.ResumeLayout(true);
-            SelectedNoteClass = selectedNodeclass;
+            SelectedNodeClass = selectedNodeclass;
             tvMain.TopNode = topNode;
             mInBinding = false;
         }
 
         private void BindTag()
         {
-            Entity.Tag root = Sys.TagSys.GetByTagIdFromCache("0");
+            Entity.Tag root = Sys.TagSys.GetByTagIdFromCache(Entity.Tag.TAG_ROOT_ID);
             root.Name = "标签";
             root.TagType = Entity.emTagType.Class;
             TreeNode node = GetNode(new NavNodeClass(WinUI.Notes.emNoteListType.Tag, null, root));
             tvMain.Nodes.Add(node);
             foreach (Entity.Tag tag in root.GetChilds())
             {
-                TreeNode toader = GetNode(new NavNodeClass(WinUI.Notes.emNoteListType.Tag, null, tag));
-                if (toader == null)
+                TreeNode childNode = GetNode(new NavNodeClass(WinUI.Notes.emNoteListType.Tag, null, tag));
+                if (childNode == null)
                 {
                     continue;
                 }
-                node.Nodes.Add(toader);
-                BindTagChild(toader, tag);
+                node.Nodes.Add(childNode);
+                BindTagChild(childNode, tag);
                 if (_tvStatusTemp[tag.TagId] == null)
                 {
-                    toader.Expand();
+                    childNode.Expand();
                 }
                 else
                 {
@@ -223,7 +223,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
                     bool.TryParse(_tvStatusTemp[tag.TagId], out isExp);
                     if (isExp)
                     {
-                        toader.Expand();
+                        childNode.Expand();
                     }
                 }
             }
@@ -247,20 +247,20 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         {
             foreach (Entity.Tag child in tag.GetChilds())
             {
-                TreeNode toader = GetNode(new NavNodeClass(WinUI.Notes.emNoteListType.Tag, null, child));
-                if (toader == null)
+                TreeNode childNode = GetNode(new NavNodeClass(WinUI.Notes.emNoteListType.Tag, null, child));
+                if (childNode == null)
                 {
                     continue;
                 }
-                node.Nodes.Add(toader);
-                BindTagChild(toader, child);
+                node.Nodes.Add(childNode);
+                BindTagChild(childNode, child);
                 if (_tvStatusTemp[child.TagId] != null)
                 {
                     bool isExp = false;
                     bool.TryParse(_tvStatusTemp[child.TagId], out isExp);
                     if (isExp)
                     {
-                        toader.Expand();
+                        childNode.Expand();
                     }
                 }
             }
@@ -297,20 +297,20 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         {
             foreach (Entity.Note child in note.GetChilds())
             {
-                TreeNode toader = GetNode(new NavNodeClass(WinUI.Notes.emNoteListType.Folder, child, null));
-                if (toader == null)
+                TreeNode childNode = GetNode(new NavNodeClass(WinUI.Notes.emNoteListType.Folder, child, null));
+                if (childNode == null)
                 {
                     continue;
                 }
-                node.Nodes.Add(toader);
-                BindFolderChild(toader, child);
+                node.Nodes.Add(childNode);
+                BindFolderChild(childNode, child);
                 if (_tvStatusTemp[child.NoteId] != null)
                 {
                     bool isExp = false;
                     bool.TryParse(_tvStatusTemp[child.NoteId], out isExp);
                     if (isExp)
                     {
-                        toader.Expand();
+                        childNode.Expand();
                     }
                 }
             }
@@ -339,14 +339,14 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             switch (t.mNodeType)
             {
                 case WinUI.Notes.emNoteListType.Folder:
-                    node.ImageIndex = node.SelectedImageIndex = t.ID == "0" ? 3 : 0;
-                    if (t.ID != "0")
+                    node.ImageIndex = node.SelectedImageIndex = t.ID == Entity.Note.NOTE_ROOT_ID ? 3 : 0;
+                    if (t.ID != Entity.Note.NOTE_ROOT_ID)
                     {
                         name += " " + t.mNote.ChildSum.ToString();
                     }
                     break;
                 case WinUI.Notes.emNoteListType.Tag:
-                    if (t.mTag.TagId == "0")
+                    if (t.mTag.TagId == Entity.Tag.TAG_ROOT_ID)
                     {
                         node.ImageIndex = node.SelectedImageIndex = 6;
                     }
@@ -407,7 +407,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         /// <param name="e"></param>
         private void cmsTag_Opening(object sender, CancelEventArgs e)
         {
-            NavNodeClass node = SelectedNoteClass;
+            NavNodeClass node = SelectedNodeClass;
             if (node == null)
             {
                 return;
@@ -421,8 +421,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             tsmiDel.Visible = tsmiEdit.Visible = tsmiRename.Visible =
                  tsmiAddChild.Visible =
                  !(node.mNodeType == WinUI.Notes.emNoteListType.Folder &&
-                 node.ID == "0")
-                 && !(node.mNodeType == WinUI.Notes.emNoteListType.Tag && node.ID == "0");
+                 node.ID == Entity.Note.NOTE_ROOT_ID)
+                 && !(node.mNodeType == WinUI.Notes.emNoteListType.Tag && node.ID == Entity.Tag.TAG_ROOT_ID);
 
             tsmiAddChild.Visible = (node.mNodeType == WinUI.Notes.emNoteListType.Folder ||
                 (node.mNodeType == WinUI.Notes.emNoteListType.Tag &&
@@ -447,7 +447,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         private void tsmiAddTag_Click(object sender, EventArgs e)
         {
             Entity.Tag t = new WinPc.Entity.Tag();
-            t.TagId = "0";
+            t.TagId = Entity.Tag.TAG_ROOT_ID;
             AddEditTag(t, false);
         }
 
@@ -459,7 +459,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         private void tsmiAddFolder_Click(object sender, EventArgs e)
         {
             Entity.Note t = new WinPc.Entity.Note();
-            t.NoteId = "0";
+            t.NoteId = Entity.Note.NOTE_ROOT_ID;
             AddEditFolder(t, false);
         }
 
@@ -470,17 +470,17 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         /// <param name="e"></param>
         private void tsmiAddChild_Click(object sender, EventArgs e)
         {
-            if (SelectedNoteClass == null)
+            if (SelectedNodeClass == null)
             {
                 return;
             }
-            if (SelectedNoteClass.mNodeType == WinUI.Notes.emNoteListType.Folder)
+            if (SelectedNodeClass.mNodeType == WinUI.Notes.emNoteListType.Folder)
             {
-                AddEditFolder(SelectedNoteClass.mNote, false);
+                AddEditFolder(SelectedNodeClass.mNote, false);
             }
             else
             {
-                AddEditTag(SelectedNoteClass.mTag, false);
+                AddEditTag(SelectedNodeClass.mTag, false);
             }
         }
 
@@ -491,17 +491,17 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         /// <param name="e"></param>
         private void tsmiEdit_Click(object sender, EventArgs e)
         {
-            if (SelectedNoteClass == null)
+            if (SelectedNodeClass == null)
             {
                 return;
             }
-            if (SelectedNoteClass.mNodeType == WinUI.Notes.emNoteListType.Folder)
+            if (SelectedNodeClass.mNodeType == WinUI.Notes.emNoteListType.Folder)
             {
-                AddEditFolder(SelectedNoteClass.mNote, true);
+                AddEditFolder(SelectedNodeClass.mNote, true);
             }
             else
             {
-                AddEditTag(SelectedNoteClass.mTag, true);
+                AddEditTag(SelectedNodeClass.mTag, true);
             }
         }
 
@@ -512,7 +512,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         /// <param name="e"></param>
         private void tsmiRename_Click(object sender, EventArgs e)
         {
-            if (SelectedNoteClass == null)
+            if (SelectedNodeClass == null)
             {
                 return;
             }
@@ -520,7 +520,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             _canEdit = true;
 
             //结点文字含数目，编辑时只显示名称
-            tvMain.SelectedNode.Text = SelectedNoteClass.Name;
+            tvMain.SelectedNode.Text = SelectedNodeClass.Name;
             tvMain.SelectedNode.BeginEdit();
         }
         
@@ -531,7 +531,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         /// <param name="e"></param>
         private void tsmiDel_Click(object sender, EventArgs e)
         {
-            NavNodeClass node = SelectedNoteClass;
+            NavNodeClass node = SelectedNodeClass;
             if (node == null)
             {
                 return;
@@ -763,13 +763,13 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             {
                 return;
             }
-            SelectedNoteClass = null;
+            SelectedNodeClass = null;
             TreeNode node = (TreeNode)e.Item;
 
             NavNodeClass nc = (NavNodeClass)node.Tag;
             if (nc.mNodeType == Notes.emNoteListType.Lately ||
                 nc.mNodeType == Notes.emNoteListType.Often 
-                || nc.ID == "0" || nc.ID == "0")
+                || nc.ID == Entity.Note.NOTE_ROOT_ID || nc.ID == Entity.Tag.TAG_ROOT_ID)
                 return;
             this.DoDragDrop(nc, DragDropEffects.All);
         }
@@ -786,13 +786,13 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             NavNodeClass nc = (NavNodeClass)hoverNode.Tag;
             if (nc.mNodeType == Notes.emNoteListType.Lately ||
                 nc.mNodeType == Notes.emNoteListType.Often ||
-                nc.ID == "0" || nc.ID == "0")
+                nc.ID == Entity.Note.NOTE_ROOT_ID || nc.ID == Entity.Tag.TAG_ROOT_ID)
             {
                 e.Effect = DragDropEffects.None;
                 return;
             }
 
-            tvMain.NoteHover(hoverNode);
+            tvMain.NodeHover(hoverNode);
             
             if ((NavNodeClass)(e.Data.GetData(typeof(NavNodeClass))) == null)
             {
@@ -831,47 +831,47 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             }
         }
 
-        private void FolderSort(Entity.Note t, Entity.Note targetNote)
+        private void FolderSort(Entity.Note draggedNote, Entity.Note targetNote)
         {
-            if (t == null || targetNote == null)
+            if (draggedNote == null || targetNote == null)
             {
                 return;
             }
-            if (t.NoteId == targetNote.NoteId)
+            if (draggedNote.NoteId == targetNote.NoteId)
             {
                 return;
             }
 
-            if (Sys.NoteSys.IsChilder(targetNote.NoteId, t))
+            if (Sys.NoteSys.IsChilder(targetNote.NoteId, draggedNote))
             {
                 return;
             }
 
             Sys.NoteSys ns = new WinPc.Sys.NoteSys();
-            if (ns.SetFolderSort(t, targetNote, false) != 1)
+            if (ns.SetFolderSort(draggedNote, targetNote, false) != 1)
             {
                 Msg("保存失败");
             }
         }
 
-        private void TagSort(Entity.Tag t, Entity.Tag targetTag)
+        private void TagSort(Entity.Tag draggedTag, Entity.Tag targetTag)
         {
-            if (t == null || targetTag == null)
+            if (draggedTag == null || targetTag == null)
             {
                 return;
             }
-            if (t.TagId == targetTag.TagId)
+            if (draggedTag.TagId == targetTag.TagId)
             {
                 return;
             }
 
-            if (Sys.TagSys.IsChilder(targetTag.TagId, t))
+            if (Sys.TagSys.IsChilder(targetTag.TagId, draggedTag))
             {
                 return;
             }
 
             Sys.TagSys ts = new WinPc.Sys.TagSys();
-            switch (ts.SetSort(t, targetTag, false))
+            switch (ts.SetSort(draggedTag, targetTag, false))
             {
                 case 0:
                     Msg("保存失败");

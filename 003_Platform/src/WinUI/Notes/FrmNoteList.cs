@@ -166,7 +166,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             switch (e.ColumnIndex)
             {
                 case 0:
-                    if (itemData.DateType == emItemDateType.Note)
+                    if (itemData.DataType == emItemDataType.Note)
                     {
                         if (itemData.DataNote.NoteType == emNoteType.Folder)
                         {
@@ -223,7 +223,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 if (dr.Cells[colTitle.Name].Selected)
                 {
                     ListItemData itemData = (ListItemData)dr.Cells[colTitle.Name].Value;
-                    if (itemData.DateType == emItemDateType.Note)
+                    if (itemData.DataType == emItemDataType.Note)
                     {
                         lst.Add(itemData.DataNote);
                     }
@@ -291,7 +291,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
         private void tsmiAddChild_Click(object sender, EventArgs e)
         {
-            if (ListCurrData == null || ListCurrData.DateType == emItemDateType.Tag) { return; }
+            if (ListCurrData == null || ListCurrData.DataType == emItemDataType.Tag) { return; }
             Note n = ListCurrData.DataNote;
             if (n == null || NoteOpenAdd == null) { return; }
             NoteOpenAdd(new NoteAddArgs(emNoteDoType.AddChild, n.NoteId, ""));
@@ -447,9 +447,9 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     return;
                 case 1:
                     ListItemData itemData = ListCurrData;
-                    if (itemData == null || (itemData.DateType == emItemDateType.Note && itemData.DataNote.NoteId == "0")) { e.Cancel = true; return; }
+                    if (itemData == null || (itemData.DataType == emItemDataType.Note && itemData.DataNote.NoteId == "0")) { e.Cancel = true; return; }
 
-                    if (itemData.DateType == emItemDateType.Note)
+                    if (itemData.DataType == emItemDataType.Note)
                     {//笔记
                         Note n = itemData.DataNote;
                         tsmiOpenWindow.Visible = tsmiOften.Visible = tsmiEncrypt.Visible = tsmiDel.Visible = true;
@@ -481,7 +481,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         {
             ListItemData itemData = ListCurrData;
             if (itemData == null) { return; }
-            if (itemData.DateType == emItemDateType.Note)
+            if (itemData.DataType == emItemDataType.Note)
             {
                 Note n = itemData.DataNote;
                 if (n.NoteType == emNoteType.Folder)
@@ -653,7 +653,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
         private void tsmiOpenWindow_Click(object sender, EventArgs e)
         {
-            if (ListCurrData == null || ListCurrData.DateType == emItemDateType.Tag) { return; }
+            if (ListCurrData == null || ListCurrData.DataType == emItemDataType.Tag) { return; }
             new FrmTreeNote(ListCurrData.DataNote).Show();
         }
 
@@ -671,7 +671,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             if (mIsBindGriding) { return; }
 
             ListItemData dataNote = mDataProvider.List[e.RowIndex];
-            if (dataNote == null || dataNote.DateType == emItemDateType.Tag || dataNote.DataNote.NoteType == emNoteType.Folder)
+            if (dataNote == null || dataNote.DataType == emItemDataType.Tag || dataNote.DataNote.NoteType == emNoteType.Folder)
             { return; }
             DelayDo(300, () =>
             {
@@ -728,7 +728,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
             if (e.ColumnIndex == 2)
             {//选择
-                if (NoteSelectedOne != null && itemData.DateType == emItemDateType.Note)
+                if (NoteSelectedOne != null && itemData.DataType == emItemDataType.Note)
                 {
                     NoteSelectedOne(new NoteSelectHandleArgs(itemData.DataNote));
                 }
@@ -769,7 +769,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         void OpenItemNote(ListItemData itemData)
         {
             if (itemData == null) { return; }
-            if (itemData.DateType == emItemDateType.Note)
+            if (itemData.DataType == emItemDataType.Note)
             {
                 OpenNote(itemData.DataNote);
             }

@@ -16,7 +16,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Annexs
     {
         #region 成员
         private static readonly object syncObject = new object();
-        private static AnnexSync syncFileSys;
+        private static AnnexSync instance;
 
         static DateTime mNewSyncTime;
 
@@ -50,13 +50,13 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Annexs
         public static AnnexSync GetInstance()
         {
            
-            if (syncFileSys == null)
+            if (instance == null)
             {
                 lock (syncObject)
                 {
-                    if (syncFileSys == null)
+                    if (instance == null)
                     {
-                        syncFileSys = new AnnexSync();
+                        instance = new AnnexSync();
                     }
                 }
             }
@@ -68,7 +68,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Annexs
             catch (Exception)
             {
             }
-            return syncFileSys;
+            return instance;
         }
 
         /// <summary>
@@ -217,11 +217,11 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Annexs
         /// <summary>
         /// 重新下载指定备忘录中的附件: note.Title,NoteId,IsEncrypt
         /// </summary>
-        /// <param name="t"></param>
+        /// <param name="note"></param>
         /// <returns></returns>
-        public bool ReDownloadAnnex(Note t)
+        public bool ReDownloadAnnex(Note note)
         {
-            IList<Annex> ls = AnnexSys.GetByNote(t.NoteId);
+            IList<Annex> ls = AnnexSys.GetByNote(note.NoteId);
             if (ls.Count < 1)
             {
                 return true;
@@ -235,7 +235,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Annexs
             bool ok = DownloadFiles(ls, false);
             if (ok && ReDownLoadAnnexCompleted != null)
             {
-                ReDownLoadAnnexCompleted(new NoteHandleArgs(emNoteHandleType.ReDownLoadAnnexs, t));
+                ReDownLoadAnnexCompleted(new NoteHandleArgs(emNoteHandleType.ReDownLoadAnnexs, note));
             }
             return ok;
         }
@@ -252,7 +252,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Annexs
             Annex annex = new AnnexSys().GetByName(annexName);
             bool hasRecord = annex != null;
             //附件是否加密？
-            Note t = null;
+            Note note = null;
             bool isEncrypt=false;
             if (annex == null)
             {
@@ -261,10 +261,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Annexs
             }
             else
             {
-                t = NoteSys.GetBase(annex.NoteId);
-                if(t!=null)
+                note = NoteSys.GetBase(annex.NoteId);
+                if(note!=null)
                 {
-                    isEncrypt = t.IsEncrypt;
+                    isEncrypt = note.IsEncrypt;
                 }
             }
 
@@ -306,7 +306,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Annexs
 
             if (isok && ReDownLoadAnnexCompleted != null)
             {
-                ReDownLoadAnnexCompleted(new NoteHandleArgs(emNoteHandleType.ReDownLoadAnnexs, t));
+                ReDownLoadAnnexCompleted(new NoteHandleArgs(emNoteHandleType.ReDownLoadAnnexs, note));
             }
             return isok;
         }

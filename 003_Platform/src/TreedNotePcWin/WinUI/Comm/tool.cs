@@ -45,10 +45,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Comm
             CheckEndDateAndWake();
 
             
-            DateTime time1 = DateTime.Now;
-            DateTime.TryParse(ConfigCenter.SysLastUpDate,out time1);
+            DateTime lastCheckTime = DateTime.Now;
+            DateTime.TryParse(ConfigCenter.SysLastUpDate,out lastCheckTime);
             //每隔1周检查一次
-            if (time1.AddDays(7) > DateTime.Now)
+            if (lastCheckTime.AddDays(7) > DateTime.Now)
             {
                 return;
             }
@@ -121,11 +121,11 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Comm
 
         internal static void DisFrmMsg(string msg, Form f)
         {
-            LabelFormMsg msgfrm = new LabelFormMsg(f,msg);
+            new LabelFormMsg(f,msg);
         }
         internal static void DisFrmMsg(string msg, Form f, int disSec)
         {
-            LabelFormMsg msgfrm = new LabelFormMsg(f, msg, disSec);
+            new LabelFormMsg(f, msg, disSec);
         }
 
         internal static void DisMsgAtMain(string msg)
@@ -158,19 +158,19 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Comm
             {
                 return 0;
             }
-            string str = Regex.Replace(txt, "[一-龥]", "");
-            string[] array = Regex.Split(str, "[\\p{P}\\p{S}\\p{Z}\\s]+");
-            int counta = txt.Length - str.Length;
-            int countb = array.Length;
-            if (array.Length > 0 && array[0].Length < 1)
+            string nonChineseText = Regex.Replace(txt, "[一-龥]", "");
+            string[] otherWords = Regex.Split(nonChineseText, "[\\p{P}\\p{S}\\p{Z}\\s]+");
+            int chineseCharCount = txt.Length - nonChineseText.Length;
+            int otherWordCount = otherWords.Length;
+            if (otherWords.Length > 0 && otherWords[0].Length < 1)
             {
-                countb--;
+                otherWordCount--;
             }
-            if (array.Length > 1 && array[array.Length - 1].Length < 1)
+            if (otherWords.Length > 1 && otherWords[otherWords.Length - 1].Length < 1)
             {
-                countb--;
+                otherWordCount--;
             }
-            return counta + countb;
+            return chineseCharCount + otherWordCount;
         }
 
         /// <summary>

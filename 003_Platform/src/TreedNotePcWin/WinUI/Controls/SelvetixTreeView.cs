@@ -20,7 +20,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Controls
         /// 标出拖动时鼠标下的节点
         /// </summary>
         /// <param name="node"></param>
-        public void NoteHover(TreeNode node)
+        public void NodeHover(TreeNode node)
         {
             if (node == mHoverNode)
                 return;
@@ -38,13 +38,13 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Controls
 
         protected override void OnDragLeave(EventArgs e)
         {
-            NoteHover(null);
+            NodeHover(null);
             base.OnDragLeave(e);
         }
 
         protected override void OnDragDrop(DragEventArgs drgevent)
         {
-            NoteHover(null);
+            NodeHover(null);
             base.OnDragDrop(drgevent);
         }
     }

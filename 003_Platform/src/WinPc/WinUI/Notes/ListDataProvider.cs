@@ -38,7 +38,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 }
                 foreach (var itemData in mData)
                 {
-                    if (itemData.DateType == emItemDateType.Note)
+                    if (itemData.DataType == emItemDataType.Note)
                     {
                         result.Add(itemData.DataNote);
                     }
@@ -144,7 +144,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             IList<Note> cs = new List<Note>();
             foreach (var itemData in mData)
             {
-                if (itemData.DateType == emItemDateType.Note)
+                if (itemData.DataType == emItemDataType.Note)
                 {
                     cs.Add(itemData.DataNote);
                 }
@@ -168,7 +168,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
     public class ListItemData
     {
         private int mId;
-        private emItemDateType mType;
+        private emItemDataType mType;
         private Note mNote;
         private Tag mTag;
         private bool mIsSelected;
@@ -176,16 +176,16 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         public ListItemData(int id, Note note)
         {
             mId = id;
-            mType = emItemDateType.Note;
+            mType = emItemDataType.Note;
             mNote = note;
         }
         public ListItemData(int id, Tag tag)
         {
             mId = id;
-            mType = emItemDateType.Tag;
+            mType = emItemDataType.Tag;
             mTag = tag;
         }
-        public emItemDateType DateType
+        public emItemDataType DataType
         {
             get
             {

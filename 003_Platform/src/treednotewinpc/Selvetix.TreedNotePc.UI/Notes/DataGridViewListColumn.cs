@@ -46,14 +46,14 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             if (value == null)
                 return;
             ListItemData l = (ListItemData)value;
-            string title = l.DateType == emItemDateType.Note ? l.DataNote.Title : l.DataTag.Name;
+            string title = l.DataType == emItemDataType.Note ? l.DataNote.Title : l.DataTag.Name;
             Font font = cellStyle.Font;
             Size size = TextRenderer.MeasureText("是", font);
             Rectangle r = new Rectangle(cellBounds.X, cellBounds.Y + 6, cellBounds.Width, size.Height);
             TextRenderer.DrawText(graphics, title, font, r, cellStyle.ForeColor, TextFormatFlags.EndEllipsis);
 
             r.Y += size.Height + 2;
-            if (l.DateType == emItemDateType.Note)
+            if (l.DataType == emItemDataType.Note)
             {
                 Note n = l.DataNote;
                 string dateStr = DateTimeSys.ToDateStr(n.LastEditTime);

@@ -1,6 +1,6 @@
 namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 {
-    public enum emItemDateType
+    public enum emItemDataType
     {
         /// <summary>
         /// 笔记
