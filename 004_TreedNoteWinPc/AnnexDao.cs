@@ -23,8 +23,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess {
       NameValueCollection nv = new NameValueCollection();
       SetParameter(t, ref nv);
       string sql = DAHelper.GetInsertSql(TB_ANNEX, nv);
-      int n = DAHelper.ExecNonQuery(sql);
-      return n == 1;
+      return DAHelper.ExecNonQuery(sql) == 1;
     }
 
     /// <summary>
@@ -35,8 +34,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess {
       nv.Add(FILE_LAST_MODIFY, DAHelper.Q(modify.ToISOString()));
       nv.Add(SYNC_FLAG, (isUpload ? "1" : "0"));
       string sql = DAHelper.GetUpdateSql(TB_ANNEX, nv, "where FileId='" + fileId.Fs() + "'");
-      int n = DAHelper.ExecNonQuery(sql);
-      return n == 1;
+      return DAHelper.ExecNonQuery(sql) == 1;
     }
 
     /// <summary>
@@ -46,8 +44,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess {
       NameValueCollection nv = new NameValueCollection();
       nv.Add(SYNC_FLAG, (isUpload ? "1" : "0"));
       string sql = DAHelper.GetUpdateSql(TB_ANNEX, nv, "where FileId='" + fileId.Fs() + "'");
-      int n = DAHelper.ExecNonQuery(sql);
-      return n == 1;
+      return DAHelper.ExecNonQuery(sql) == 1;
     }
 
     /// <summary>

@@ -145,8 +145,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess {
       public Object ExecScalar(String sqlStr) {
         OpenConn(true);
         myComm.CommandText = sqlStr;
-        Object o = myComm.ExecuteScalar();
-        return o;
+        return myComm.ExecuteScalar();
       }
 
       /// <summary>
@@ -156,8 +155,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess {
         OpenConn(true);
 
         myComm.CommandText = sqlStr;
-        int rowCount = myComm.ExecuteNonQuery();
-        return rowCount;
+        return myComm.ExecuteNonQuery();
       }
 
 
@@ -172,8 +170,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess {
         foreach (SQLiteParameter item in cmdParms) {
           myComm.Parameters.Add(item);
         }
-        int rowCount = myComm.ExecuteNonQuery();
-        return rowCount;
+        return myComm.ExecuteNonQuery();
       }
 
       /// <summary>
@@ -337,13 +334,13 @@ namespace Selvetix.TreedNote.WinPc.DBAccess {
     #region DB Access Level SQL String Build
     //构造sql字符串
     public static string GetInsertSql(string tbName, NameValueCollection list) {
-      StringBuilder insertStr1 = new StringBuilder();
-      StringBuilder insertStr2 = new StringBuilder();
+      StringBuilder columnStr = new StringBuilder();
+      StringBuilder valueStr = new StringBuilder();
       for (int i = 0; i < list.Count; i++) {
-        insertStr1.Append(list.GetKey(i) + ",");
-        insertStr2.Append(list.Get(i) + ",");
+        columnStr.Append(list.GetKey(i) + ",");
+        valueStr.Append(list.Get(i) + ",");
       }
-      return ("Insert Into " + tbName + "(" + insertStr1.Remove(insertStr1.Length - 1, 1).ToString() + ") Values(" + insertStr2.Remove(insertStr2.Length - 1, 1).ToString() + ");");
+      return ("Insert Into " + tbName + "(" + columnStr.Remove(columnStr.Length - 1, 1).ToString() + ") Values(" + valueStr.Remove(valueStr.Length - 1, 1).ToString() + ");");
     }
 
     public static string GetUpdateSql(string tbName, NameValueCollection list, String whereStr) {

@@ -145,8 +145,8 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
             slSql.Add(GetNoteInsertSql(t));
             slSql.AddRange(GetNoteTagInsertSql(t.GetTagList(), t.NoteId));
 
-            string erring = "";
-            return DAHelper.ExecTranBySql(slSql, out erring) > 0;
+            string error = "";
+            return DAHelper.ExecTranBySql(slSql, out error) > 0;
         }
 
         private string GetNoteInsertSql(Note t)
@@ -225,8 +225,8 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
                 slSql.AddRange(GetEditNoteTagsSql(note.GetTagList(), note.NoteId));
             }
 
-            string erring;
-            return DAHelper.ExecTranBySql(slSql, out erring) > 0;
+            string error;
+            return DAHelper.ExecTranBySql(slSql, out error) > 0;
         }
 
         private IList<string> GetEditNoteTagsSql(IList<Tag> ls, string noteId)
@@ -311,8 +311,8 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
                                 "',LastEditTime='" + DateTimeSys.UtcNowIso +
                 "' where NoteId='" + DAHelper.Fs(note.NoteId) + "';");
 
-            string erring;
-            return DAHelper.ExecTranBySql(slSql, out erring) > 0;
+            string error;
+            return DAHelper.ExecTranBySql(slSql, out error) > 0;
         }
 
         /// <summary>
@@ -343,8 +343,8 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
                 "' where NoteId='" + DAHelper.Fs(note.NoteId) + "';");
             }
 
-            string erring;
-            return DAHelper.ExecTranBySql(slSql, out erring) > 0;
+            string error;
+            return DAHelper.ExecTranBySql(slSql, out error) > 0;
         }
 
         /// <summary>
@@ -410,8 +410,8 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
                 slSql.Add("delete from Note where NoteId='" + DAHelper.Fs(s) + "';");
             }
 
-            string erring;
-            return DAHelper.ExecTranBySql(slSql, out erring) > 0;
+            string error;
+            return DAHelper.ExecTranBySql(slSql, out error) > 0;
         }
 
         /// <summary>
@@ -425,8 +425,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
 
             string error;
 
-            int doneBarSum = DAHelper.ExecTranBySql(slSql, out error);
-            if (doneBarSum > 0)
+            if (DAHelper.ExecTranBySql(slSql, out error) > 0)
             {
                 /*
                  * 1.事务中无需显式的打开数据库连接 ，无需显式关闭数据库连接，但是必须显式的执行commit 或 rollback命令。 
@@ -546,7 +545,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
 
         public int SetParent(IList<Note> ls, string parentId)
         {
-            string erring;
+            string error;
             var slSql = new List<string>();
             foreach (var note in ls)
             {
@@ -555,7 +554,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
                     "' where NoteId='" + DAHelper.Fs(note.NoteId) + "';");
             }
 
-            return DAHelper.ExecTranBySql(slSql, out erring);
+            return DAHelper.ExecTranBySql(slSql, out error);
         }
 
         /// <summary>
@@ -632,25 +631,25 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
             {
                 return false;
             }
-            var conditon1 = DateTimeSys.UtcNowIso;
+            var now = DateTimeSys.UtcNowIso;
             var slSql = new List<string>();
             if (moveLs != null)
             {
                 foreach (var item in moveLs)
                 {
                     slSql.Add("update Note set SortNumber=" + item.SortNumber.ToString(CultureInfo.InvariantCulture) +
-                    ",LastModify='" + conditon1 +
+                    ",LastModify='" + now +
                     "' where NoteId='" + DAHelper.Fs(item.NoteId) + "';");
                 }
             }
                         
 
             slSql.Add("update Note set SortNumber=" + t.SortNumber.ToString(CultureInfo.InvariantCulture) + ",ParentId='" + DAHelper.Fs(t.ParentId) +
-                    "',LastModify='" + conditon1 +
+                    "',LastModify='" + now +
                     "' where NoteId='" + DAHelper.Fs(t.NoteId) + "';");
 
-            string erring;
-            return DAHelper.ExecTranBySql(slSql, out erring) > 0;
+            string error;
+            return DAHelper.ExecTranBySql(slSql, out error) > 0;
         }
         #endregion
 

@@ -35,40 +35,40 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
         /// <summary>
         /// 获取一次Sync所有可能需要的Data
         /// </summary>
-        /// <param name="oldLastAyncTime">上一次同步的时间</param>
+        /// <param name="oldLastSyncTime">上一次同步的时间</param>
         /// <returns></returns>
-        public StringBuilder GetToServerData(DateTime oldLastAyncTime)
+        public StringBuilder GetToServerData(DateTime oldLastSyncTime)
         {
             StringBuilder newData = new StringBuilder(500);
             //先获取数据改变的记录数据，不是先同步的记录会被忽略
             newData.Append(this.GetDoInfoToServerData());
 
             //再获取笔记数据
-            newData.Append(this.GetTagToServerData(oldLastAyncTime));
-            newData.Append(this.GetNoteToServerData(oldLastAyncTime));
-            newData.Append(this.GetNote_TagToServerData(oldLastAyncTime));
-            newData.Append(this.GetUserConfigToServerData(oldLastAyncTime));
+            newData.Append(this.GetTagToServerData(oldLastSyncTime));
+            newData.Append(this.GetNoteToServerData(oldLastSyncTime));
+            newData.Append(this.GetNote_TagToServerData(oldLastSyncTime));
+            newData.Append(this.GetUserConfigToServerData(oldLastSyncTime));
             return newData;
         }
 
         /// <summary>
         /// 获取"NOTE"表的数据
         /// </summary>
-        /// <param name="oldLastAyncTime"></param>
+        /// <param name="oldLastSyncTime"></param>
         /// <returns></returns>
-        private StringBuilder GetNoteToServerData(DateTime oldLastAyncTime)
+        private StringBuilder GetNoteToServerData(DateTime oldLastSyncTime)
         {
             StringBuilder newData = new StringBuilder(300);
             StringBuilder editData = new StringBuilder(300);
             using (DbDataReader r = DAHelper.GetDataReader
-                ("select * from Note where LastModify>='" + DateTimeSys.ToISOString(oldLastAyncTime) + "' order by LastModify asc;"))
+                ("select * from Note where LastModify>='" + DateTimeSys.ToISOString(oldLastSyncTime) + "' order by LastModify asc;"))
             {
                 DateTime createTime;
                 while (r.Read())
                 {
                     createTime = (DateTime)r["CreateTime"];
                     //添加数据类型
-                    if (createTime >= oldLastAyncTime)
+                    if (createTime >= oldLastSyncTime)
                     {
                         newData.AppendLine(GetNoteData(r));
                     }
@@ -129,21 +129,21 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
         /// <summary>
         /// 获取"NoteTag"表数据的StringBuild
         /// </summary>
-        /// <param name="oldLastAyncTime"></param>
+        /// <param name="oldLastSyncTime"></param>
         /// <returns></returns>
-        private StringBuilder GetTagToServerData(DateTime oldLastAyncTime)
+        private StringBuilder GetTagToServerData(DateTime oldLastSyncTime)
         {
             StringBuilder newData = new StringBuilder(300);
             StringBuilder editData = new StringBuilder(300);
             using (DbDataReader r = DAHelper.GetDataReader
-                ("select * from NoteTag where LastModify>='" + DateTimeSys.ToISOString(oldLastAyncTime) + "' order by LastModify asc;"))
+                ("select * from NoteTag where LastModify>='" + DateTimeSys.ToISOString(oldLastSyncTime) + "' order by LastModify asc;"))
             {
                 DateTime createTime;
                 while (r.Read())
                 {
                     //添加数据类型
                     createTime = (DateTime)r["CreateTime"];
-                    if (createTime >= oldLastAyncTime)
+                    if (createTime >= oldLastSyncTime)
                     {
                         newData.AppendLine(GetTagData(r));
                     }
@@ -185,21 +185,21 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
         /// <summary>
         /// 获取"NoteLinkTag"表数据的StringBuild
         /// </summary>
-        /// <param name="oldLastAyncTime"></param>
+        /// <param name="oldLastSyncTime"></param>
         /// <returns></returns>
-        private StringBuilder GetNote_TagToServerData(DateTime oldLastAyncTime)
+        private StringBuilder GetNote_TagToServerData(DateTime oldLastSyncTime)
         {
             StringBuilder newData = new StringBuilder(300);
             StringBuilder editData = new StringBuilder(300);
             using (DbDataReader r = DAHelper.GetDataReader
-                ("select * from NoteLinkTag where LastModify>='" + DateTimeSys.ToISOString(oldLastAyncTime) + "' order by LastModify asc;"))
+                ("select * from NoteLinkTag where LastModify>='" + DateTimeSys.ToISOString(oldLastSyncTime) + "' order by LastModify asc;"))
             {
                 DateTime createTime;
                 while (r.Read())
                 {
                     createTime = (DateTime)r["CreateTime"];
                     //添加数据类型
-                    if (createTime >= oldLastAyncTime)
+                    if (createTime >= oldLastSyncTime)
                     {
                         newData.AppendLine(GetNote_TagData(r));
                     }
@@ -237,20 +237,20 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
         /// <summary>
         /// 获取"NoteUserConfig"表数据的StringBuild
         /// </summary>
-        /// <param name="oldLastAyncTime"></param>
+        /// <param name="oldLastSyncTime"></param>
         /// <returns></returns>
-        private StringBuilder GetUserConfigToServerData(DateTime oldLastAyncTime)
+        private StringBuilder GetUserConfigToServerData(DateTime oldLastSyncTime)
         {
             StringBuilder newData = new StringBuilder(300);
             StringBuilder editData = new StringBuilder(300);
             using (DbDataReader r = DAHelper.GetDataReader
-                ("select * from NoteUserConfig where LastModify>='" + DateTimeSys.ToISOString(oldLastAyncTime) + "' order by CreateTime asc;"))
+                ("select * from NoteUserConfig where LastModify>='" + DateTimeSys.ToISOString(oldLastSyncTime) + "' order by CreateTime asc;"))
             {
                 //读取数据
                 while (r.Read())
                 {
                     //添加数据类型
-                    if ((DateTime)r["CreateTime"] >= oldLastAyncTime)
+                    if ((DateTime)r["CreateTime"] >= oldLastSyncTime)
                     {
                         newData.AppendLine(GetUserConfigData(r));
                     }
@@ -465,16 +465,16 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
             List<string> sqlList = new List<string>();
             using (DAHelper.SQLiteAccess access = new DAHelper.SQLiteAccess(DAHelper.ConnStr))
             {
-                string noteId, whereStr;
+                string tagId, whereStr;
                 object o;
                 foreach (DataRow r in dt.Rows)
                 {
-                    noteId = r["TagId"].ToString().Replace("'", "''");
-                    whereStr = "TagId='" + noteId + "'";
+                    tagId = r["TagId"].ToString().Replace("'", "''");
+                    whereStr = "TagId='" + tagId + "'";
                     o = access.ExecScalar("select LastModify from NoteTag where " + whereStr + ";");
                     if (o == null)
                     {
-                        o = access.ExecScalar("select DoTime from NoteDoInfo where DoTable='NoteTag' and DoUId='" + noteId + "';");
+                        o = access.ExecScalar("select DoTime from NoteDoInfo where DoTable='NoteTag' and DoUId='" + tagId + "';");
                         if (o == null)
                             sqlList.Add(GetInsertSql(r, columns, "NoteTag"));
                     }

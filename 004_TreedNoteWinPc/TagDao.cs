@@ -46,8 +46,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
             values.Add(LAST_MODIFY, DAHelper.Q(nowStr));
             sqlLs.Add(DAHelper.GetUpdateSql(TB_TAG, values, " where TagId='" + Esc(newTag.TagId) + "'"));
             String errorInfo;
-            int resValue = DAHelper.ExecTranBySql(sqlLs, out errorInfo);
-            return resValue > 0;
+            return DAHelper.ExecTranBySql(sqlLs, out errorInfo) > 0;
         }
 
         /// <summary>
@@ -65,8 +64,7 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
             sqlLs.Add(GetUpdateTagsSql(t.TagId, t.Name, oldName, nowStr));
             sqlLs.Add("update NoteTag set TagName='" + DAHelper.Fs(t.Name) + "',LastModify='" + nowStr + "' where TagId='" + Esc(t.TagId) + "';");
             String errorInfo;
-            int resValue = DAHelper.ExecTranBySql(sqlLs, out errorInfo);
-            return resValue > 0;
+            return DAHelper.ExecTranBySql(sqlLs, out errorInfo) > 0;
         }
 
         public bool MargeTag(Tag tag, Tag toTag)
@@ -191,10 +189,10 @@ namespace Selvetix.TreedNote.WinPc.DBAccess
         private void CreateDelSql(Tag t, List<String> sqlLs)
         {
             IList<Tag> childs = t.GetChilds();
-            foreach (Tag countT in childs)
+            foreach (Tag childTag in childs)
             {
-                CreateDelSql(countT, sqlLs);
-                InsertDelOneSql(countT, sqlLs);
+                CreateDelSql(childTag, sqlLs);
+                InsertDelOneSql(childTag, sqlLs);
             }
             InsertDelOneSql(t, sqlLs);
         }
