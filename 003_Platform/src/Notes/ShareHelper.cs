@@ -101,13 +101,13 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             BuildTreeHtml(note.GetChilds(), ref sb, false);
             sb.Append("</div>");
             sb.Append("</body></html>");
-            string path2 = ToTempFile("outTemp", sb.ToString());
+            string tempHtmlPath = ToTempFile("outTemp", sb.ToString());
             bool r = false;
             while (File.Exists(path + ".doc")) { path +='1'; }
 
             try
             {
-                r = Htm2Wrod(path2, path + ".doc");
+                r = Htm2Word(tempHtmlPath, path + ".doc");
             }
             catch(Exception ex)
             {
@@ -152,17 +152,17 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             sb.Append("<ul>");
             foreach (Note item in ls)
             {
-                Note n2 = NoteSys.GetBase(item.NoteId);
-                sb.Append("<li>"+System.Web.HttpUtility.HtmlEncode(n2.Title));
-                if (n2.Body.Length < 1) { sb.Append("</li>"); }
+                Note dbNote = NoteSys.GetBase(item.NoteId);
+                sb.Append("<li>"+System.Web.HttpUtility.HtmlEncode(dbNote.Title));
+                if (dbNote.Body.Length < 1) { sb.Append("</li>"); }
                 else
                 {
-                    if (n2.IsEncrypt) n2.Body = PubSecurity.SimpleDecryptStr(n2.Body);
+                    if (dbNote.IsEncrypt) dbNote.Body = PubSecurity.SimpleDecryptStr(dbNote.Body);
 
-                    AnnexUtil.ReplaceAnnexPath(n2);
+                    AnnexUtil.ReplaceAnnexPath(dbNote);
                     AnnexUtil.DecryptAnnex(item);
                     //正对pdf文件调整导出方式
-                    string body = isPdf ? SetImageMaxWidthForPdf(n2.Body) : SetImageMaxWidth(n2.Body);
+                    string body = isPdf ? SetImageMaxWidthForPdf(dbNote.Body) : SetImageMaxWidth(dbNote.Body);
                     sb.Append("<p>" + body + "</p></li>");
                 }
                 BuildTreeHtml(item.GetChilds(), ref sb,isPdf);
@@ -253,7 +253,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         /// <param name="path">html输出目录</param>
         private void BuildOutHtmlFolder(string path)
         {
-            DirectoryInfo di = Directory.CreateDirectory(path);
+            Directory.CreateDirectory(path);
             string dirPath = path + "/css";
             Directory.CreateDirectory(dirPath);
             File.Copy("out/css/bootstrap3.3.7.css", dirPath + "/bootstrap3.3.7.css", true);
@@ -477,7 +477,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
             foreach (Match item in Regex.Matches(htmlDoc, pattern, RegexOptions.IgnoreCase))
             {
-                if (Regex.IsMatch(item.Groups[0].Value, @"tag=['|""]attAnnex['|""]", RegexOptions.IgnoreCase) && item.Groups.Count >= 2)
+                if (Regex.IsMatch(item.Groups[0].Value, @"tag=['|""]" + Annex.ATT_ANNEX_TAG + @"['|""]", RegexOptions.IgnoreCase) && item.Groups.Count >= 2)
                 {
                     sb.Append(htmlDoc.Substring(endIndex, item.Groups[1].Index - endIndex));
                     sb.Append(annexPath);
@@ -562,12 +562,12 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             string pattern = @"<img[\s\S]+?src=['|""](\S+)['|""][\s\S]*?>";//非贪婪匹配中间部分
             foreach (Match item in Regex.Matches(htmlDoc, pattern, RegexOptions.IgnoreCase))
             {
-                string z = item.Groups[0].Value;
-                if (z.EndsWith("/>")) continue;
+                string tagHtml = item.Groups[0].Value;
+                if (tagHtml.EndsWith("/>")) continue;
               
                 sb.Append(htmlDoc.Substring(endIndex, item.Groups[0].Index - endIndex));
-                sb.Append(z.Insert(z.Length - 1, "/"));
-                endIndex = item.Groups[0].Index + z.Length;
+                sb.Append(tagHtml.Insert(tagHtml.Length - 1, "/"));
+                endIndex = item.Groups[0].Index + tagHtml.Length;
             }
             sb.Append(htmlDoc.Substring(endIndex));
 
@@ -578,11 +578,11 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             pattern = @"<br\s[\s\S]+?>";//非贪婪匹配中间部分
             foreach (Match item in Regex.Matches(htmlDoc, pattern, RegexOptions.IgnoreCase))
             {
-                string z = item.Groups[0].Value;
-                if (z.EndsWith("/>")) continue;
+                string tagHtml = item.Groups[0].Value;
+                if (tagHtml.EndsWith("/>")) continue;
                 sb.Append(htmlDoc.Substring(endIndex, item.Groups[0].Index - endIndex));
-                sb.Append(z.Insert(z.Length - 1, "/"));
-                endIndex = item.Groups[0].Index + z.Length;
+                sb.Append(tagHtml.Insert(tagHtml.Length - 1, "/"));
+                endIndex = item.Groups[0].Index + tagHtml.Length;
             }
             sb.Append(htmlDoc.Substring(endIndex));
             return Regex.Replace(Regex.Replace(Regex.Replace(
@@ -668,7 +668,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         /// <param name="htmPath"></param>
         /// <param name="wordPath"></param>
         /// <returns></returns>
-        public bool Htm2Wrod2(string htmPath, string wordPath)
+        public bool Htm2Word2(string htmPath, string wordPath)
         {
             bool bSucceed = false;
             object oMissing = Missing.Value;
@@ -724,9 +724,9 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         /// <param name="htmlPath"></param>
         /// <param name="wordPath"></param>
         /// <returns></returns>
-        public bool Htm2Wrod(string htmlPath, string wordPath)
+        public bool Htm2Word(string htmlPath, string wordPath)
         {
-            bool b1 = true;
+            bool isSuccess = true;
             System.Windows.Forms.WebBrowser wb = new System.Windows.Forms.WebBrowser();
             wb.ScriptErrorsSuppressed = true;
             try
@@ -742,13 +742,13 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 hd.ExecCommand("Copy", false, "");
                 //
                 //把文本放入剪贴板；
-                System.Windows.Forms.IDataObject iData = System.Windows.Forms.Clipboard.GetDataObject();
+                System.Windows.Forms.Clipboard.GetDataObject();
 
             }
             catch (Exception ex)
             {
                 Log.WriteLog(Log.FormatException(ex, "outWord"));
-                b1 = false;
+                isSuccess = false;
             }
             finally
             {
@@ -758,7 +758,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     wb = null;
                 }
             }
-            if (!b1) { return false; }
+            if (!isSuccess) { return false; }
 
             object wordFname = wordPath;
             ApplicationClass word = null;//创建工作进程对象
@@ -786,7 +786,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             catch (Exception ex)
             {
                 Log.WriteLog(Log.FormatException(ex, "outWord"));
-                b1 = false;
+                isSuccess = false;
             }
             finally
             {
@@ -810,7 +810,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 {
                 }
             }
-            return b1;
+            return isSuccess;
         }
        /// <summary>
        /// 获取正文准备输出的Word body内容
@@ -848,7 +848,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             string pattern = @"<img[\s\S]+?src=['|""](\S+)['|""][\s\S]*?>";
             foreach (Match item in Regex.Matches(htmlDoc, pattern, RegexOptions.IgnoreCase))
             {
-                if (System.Text.RegularExpressions.Regex.IsMatch(item.Groups[0].Value, @"tag=['|""]attAnnex['|""]", System.Text.RegularExpressions.RegexOptions.IgnoreCase) && item.Groups.Count >= 2)
+                if (System.Text.RegularExpressions.Regex.IsMatch(item.Groups[0].Value, @"tag=['|""]" + Annex.ATT_ANNEX_TAG + @"['|""]", System.Text.RegularExpressions.RegexOptions.IgnoreCase) && item.Groups.Count >= 2)
                 {
                     //计算图片实际宽度
                     try
@@ -857,10 +857,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                         {
                             if (img.Width > 500)
                             {
-                                string z = item.Groups[0].Value;
+                                string tagHtml = item.Groups[0].Value;
                                 sb.Append(htmlDoc.Substring(endIndex, item.Groups[0].Index - endIndex));
-                                sb.Append(z.Insert(z.Length - 1, " width='500px'"));
-                                endIndex = item.Groups[0].Index + z.Length;
+                                sb.Append(tagHtml.Insert(tagHtml.Length - 1, " width='500px'"));
+                                endIndex = item.Groups[0].Index + tagHtml.Length;
                             }
                         }
                     }

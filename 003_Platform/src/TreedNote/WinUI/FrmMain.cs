@@ -28,7 +28,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         bool isInitInnerFrmSize = true;//初始化子窗体分割线位置
 
         //显示主窗口的自定义消息ID
-        const int DisMainWinMsg = 1281;
+        const int DisMainWinMsg = WinAPI.WM_DISWIN;
 
         #region 同步
         Timer tmStartOneSync = new Timer();//程序启动后，进行一次同步
@@ -238,45 +238,45 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             if (e.Button == MouseButtons.Left)  //判断点击的是否为左键
             {
                 WinAPI.ReleaseCapture();
-                int LParam;
+                int sizeCommand;
                 if (e.X < 20 & e.Y < 20)        //左上角
                 {
-                    LParam = 4;
+                    sizeCommand = 4;
                 }
                 else if (e.X > this.Width - 10 & e.Y > this.Height - 20)       //右下角
                 {
-                    LParam = 8;
+                    sizeCommand = 8;
                 }
                 else if (e.X < 20 & e.Y > this.Height - 20)       //左下角
                 {
-                    LParam = 7;
+                    sizeCommand = 7;
                 }
                 else if (e.X > this.Width - 20 & e.Y < 20)        //右上角
                 {
-                    LParam = 5;
+                    sizeCommand = 5;
                 }
                 else if (e.X < 10)              //左边缘
                 {
-                    LParam = 1;
+                    sizeCommand = 1;
                 }
                 else if (e.X > this.Width - 10)       //右边缘    
                 {
-                    LParam = 2;
+                    sizeCommand = 2;
                 }
                 else if (e.Y < 10)         //上边缘
                 {
-                    LParam = 3;
+                    sizeCommand = 3;
                 }
                 else if (e.Y > this.Height - 10)       //下边缘
                 {
-                    LParam = 6;
+                    sizeCommand = 6;
                 }
                 else
                 {
                     return;
                 }
-                LParam = 61440 + LParam;
-                WinAPI.SendMessage(this.Handle, 274, LParam, 0);//WM_SYSCOMMAND
+                sizeCommand = 61440 + sizeCommand;
+                WinAPI.SendMessage(this.Handle, WinAPI.WM_SYSCOMMAND, sizeCommand, 0);//WM_SYSCOMMAND
             }
         }
 
@@ -323,7 +323,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             get
             {
                 CreateParams cp = base.CreateParams;
-                cp.Style |= (0x80000 | 0x10000 | 0x20000);//WS_SYSMENU | WS_MAXIMIZEBOX | WS_MINIMIZEBOX
+                cp.Style |= (WinAPI.WS_SYSMENU | WinAPI.WS_MAXIMIZEBOX | WinAPI.WS_MINIMIZEBOX);//WS_SYSMENU | WS_MAXIMIZEBOX | WS_MINIMIZEBOX
                 return cp;
             }
         }
@@ -573,7 +573,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
                 Note note = NoteSys.GetBase(param.ListFactor);
                 if (note == null)//如果没有找到，则显示文件夹列表
                 {
-                    this.BindList(new NoteListParam(emNoteListType.Folder, "0"));
+                    this.BindList(new NoteListParam(emNoteListType.Folder, Note.NOTE_ROOT_ID));
                     return;
                 }
                 mTreeListFrm.BindNote(note);
@@ -700,7 +700,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
                     frm.SetAddParam(emNoteDoType.AddChild, "", mCurrListParam.ListFactor);
                     break;
                 default:
-                    frm.SetAddParam(emNoteDoType.AddChild, "0", "");
+                    frm.SetAddParam(emNoteDoType.AddChild, Note.NOTE_ROOT_ID, "");
                     break;
             }
 
@@ -1120,8 +1120,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
         //开始校验
         void inviteEnableBw_DoWork(object sender, DoWorkEventArgs e)
         {
-            string reString = HttpMy.Get(ConfigCenter.GetInviteInfoUrl + "?t=enable");
-            e.Result = reString;
+            e.Result = HttpMy.Get(ConfigCenter.GetInviteInfoUrl + "?t=enable");
         }
         #endregion
 

@@ -94,7 +94,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             lblTitle.Text = param.GetName();
             BindList();
 
-            tsbtnToParent.Enabled = param.ListType == emNoteListType.Folder && param.ListFactor != "0";
+            tsbtnToParent.Enabled = param.ListType == emNoteListType.Folder && param.ListFactor != Note.NOTE_ROOT_ID;
 
             if (null != ListChanged)
             {
@@ -114,8 +114,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             if (IsSelectOneMode && CurrListParam.ListFactor == "0")
             {
                 Note n = new Note();
-                n.NoteId = "0";
-                n.Title = "根目录";
+                n.NoteId = Note.NOTE_ROOT_ID;
+                n.Title = NoteHelper.ROOT_NAME;
                 n.NoteType = emNoteType.Folder;
                 mDataProvider.List.Insert(0, new ListItemData(0, n));
             }
@@ -279,10 +279,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     arg = new NoteAddArgs(emNoteDoType.AddChild, this.CurrListParam.ListFactor, "");
                     break;
                 case emNoteListType.Tag:
-                    arg = new NoteAddArgs(emNoteDoType.AddChild, "0", this.CurrListParam.ListFactor);
+                    arg = new NoteAddArgs(emNoteDoType.AddChild, Note.NOTE_ROOT_ID, this.CurrListParam.ListFactor);
                     break;
                 default:
-                    arg = new NoteAddArgs(emNoteDoType.AddChild, "0", "");
+                    arg = new NoteAddArgs(emNoteDoType.AddChild, Note.NOTE_ROOT_ID, "");
                     break;
             }
 
@@ -332,18 +332,18 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 return;
             }
 
-            Note nt = itemData.DataNote;
+            Note note = itemData.DataNote;
             int rIdx = GetRowFromPoint(e.X, e.Y);
             if (rIdx < 0) { return; }
-            Note dragedNote = ((ListItemData)dvList.Rows[rIdx].Cells[colTitle.Name].Value).DataNote;
-            if (dragedNote == null)
+            Note target = ((ListItemData)dvList.Rows[rIdx].Cells[colTitle.Name].Value).DataNote;
+            if (target == null)
             {//拖动到边缘区域清空
                 dvList.SetRowOver(-1);
                 return;
             }
 
-            if (nt.NoteType == emNoteType.Folder  //拖笔记
-                && dragedNote.NoteType == emNoteType.Note)
+            if (note.NoteType == emNoteType.Folder  //拖笔记
+                && target.NoteType == emNoteType.Note)
             {
                 if (rIdx > 0 && ((ListItemData)dvList.Rows[rIdx - 1].Cells[colTitle.Name].Value).DataNote.NoteType == emNoteType.Folder)//上一个是文件夹
                 { e.Effect = DragDropEffects.Move; dvList.SetRowOver(rIdx); }
@@ -395,7 +395,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         {
             if (targetIdx == 0)
             {//第一位-
-                note.SortNumber = target.SortNumber - 16;
+                note.SortNumber = target.SortNumber - NoteSys.SORT_NUMBER_STEP;
             }
             else
             {
@@ -403,9 +403,9 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 double preSorti = preNote.SortNumber;
                 double sorti = target.SortNumber;
                 if (note.NoteType == emNoteType.Folder && target.NoteType == emNoteType.Note)
-                { note.SortNumber = preSorti + 16; }
+                { note.SortNumber = preSorti + NoteSys.SORT_NUMBER_STEP; }
                 else if (note.NoteType == emNoteType.Note && preNote.NoteType == emNoteType.Folder)
-                { note.SortNumber = sorti - 16; }
+                { note.SortNumber = sorti - NoteSys.SORT_NUMBER_STEP; }
                 else
                 {
                     double delta = sorti - preSorti;
@@ -447,7 +447,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     return;
                 case 1:
                     ListItemData itemData = ListCurrData;
-                    if (itemData == null || (itemData.DataType == emItemDataType.Note && itemData.DataNote.NoteId == "0")) { e.Cancel = true; return; }
+                    if (itemData == null || (itemData.DataType == emItemDataType.Note && itemData.DataNote.NoteId == Note.NOTE_ROOT_ID)) { e.Cancel = true; return; }
 
                     if (itemData.DataType == emItemDataType.Note)
                     {//笔记
@@ -501,14 +501,14 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             if (lst.Count < 1) { return; }
 
             bool isContainFolder = false;
-            foreach (Note ns in lst)
+            foreach (Note note in lst)
             {
-                if (ns.NoteType == emNoteType.Folder) { isContainFolder = true; break; }
+                if (note.NoteType == emNoteType.Folder) { isContainFolder = true; break; }
             }
             Note target = null;
             if (isContainFolder)
             {
-                FrmFolderSelect frmFolder = new FrmFolderSelect("0");
+                FrmFolderSelect frmFolder = new FrmFolderSelect(Note.NOTE_ROOT_ID);
                 if (frmFolder.ShowDialog(this) == DialogResult.OK)
                 {
                     target = frmFolder.SelectedNote;
@@ -525,21 +525,21 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
             if (target == null) { return; }
 
-            NoteSys ns2 = new NoteSys();
-            List<Note> eaLst = new List<Note>();
+            NoteSys ns = new NoteSys();
+            List<Note> movingNotes = new List<Note>();
             foreach (Note n in lst)
             {
-                if (ns2.IsSelfOrChild(n.NoteId, target.NoteId))
+                if (ns.IsSelfOrChild(n.NoteId, target.NoteId))
                 { Tool.DisFrmMsg("上级不能是自己或子孙", this); }
                 else
-                { eaLst.Add(n); }
+                { movingNotes.Add(n); }
             }
-            if (eaLst.Count < 1) { return; }
+            if (movingNotes.Count < 1) { return; }
 
-            if (ns2.SetParent(eaLst, target.NoteId))
+            if (ns.SetParent(movingNotes, target.NoteId))
             {
                 if (target.IsEncrypt) { new NoteHelper().DataAndAnnexEncryDecry(lst, true, false); }
-                Tool.DisMsgAtMain("移动到 " + (target.NoteId == "0" ? "根目录" : target.Title));
+                Tool.DisMsgAtMain("移动到 " + (target.NoteId == Note.NOTE_ROOT_ID ? NoteHelper.ROOT_NAME : target.Title));
             }
             else
             { Tool.DisMsgAtMain("保存失败"); }
@@ -575,7 +575,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             if (new NoteSys().SetParent(lst, parent.NoteId))
             {
                 if (parent.IsEncrypt) { new NoteHelper().DataAndAnnexEncryDecry(lst, true, false); }
-                Tool.DisMsgAtMain("移动到 " + (parent.NoteId == "0" ? "根目录" : parent.Title));
+                Tool.DisMsgAtMain("移动到 " + (parent.NoteId == Note.NOTE_ROOT_ID ? NoteHelper.ROOT_NAME : parent.Title));
             }
             else
             { Tool.DisMsgAtMain("保存失败"); }
@@ -670,12 +670,12 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
             if (mIsBindGriding) { return; }
 
-            ListItemData dataNote = mDataProvider.List[e.RowIndex];
-            if (dataNote == null || dataNote.DataType == emItemDataType.Tag || dataNote.DataNote.NoteType == emNoteType.Folder)
+            ListItemData itemData = mDataProvider.List[e.RowIndex];
+            if (itemData == null || itemData.DataType == emItemDataType.Tag || itemData.DataNote.NoteType == emNoteType.Folder)
             { return; }
             DelayDo(300, () =>
             {
-                DisNoteOnSelected(dataNote.DataNote);
+                DisNoteOnSelected(itemData.DataNote);
             });
 
         }

@@ -367,11 +367,11 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             if (mDoType == emNoteDoType.Edit)
             {
                 var p = mParentNote == null ? null : NoteSys.GetBase(mParentNote.ParentId);
-                fm = new FrmParentSelect(p == null ? "0" : p.NoteId, p == null || p.NoteType == emNoteType.Folder);
+                fm = new FrmParentSelect(p == null ? NoteEntity.NOTE_ROOT_ID : p.NoteId, p == null || p.NoteType == emNoteType.Folder);
             }
             else
             {
-                fm = new FrmParentSelect("0", true);
+                fm = new FrmParentSelect(NoteEntity.NOTE_ROOT_ID, true);
             }
 
             if (fm.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
@@ -391,7 +391,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
         private void SetParent(bool isSetEncrty)
         {
-            if (mParentNote == null || mParentNote.NoteId == "0" || mParentNote.NoteType == emNoteType.Folder)
+            if (mParentNote == null || mParentNote.NoteId == NoteEntity.NOTE_ROOT_ID || mParentNote.NoteType == emNoteType.Folder)
             {
                 btnParent.Image = global::Selvetix.TreedNote.WinPc.WinUI.Properties.Resources.folder_line;
             }
@@ -400,7 +400,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 btnParent.Image = global::Selvetix.TreedNote.WinPc.WinUI.Properties.Resources.edit;
             }
 
-            btnParent.Text = "上级:" + (mParentNote == null || mParentNote.NoteId == "0" ? "根目录" : mParentNote.Title);
+            btnParent.Text = "上级:" + (mParentNote == null || mParentNote.NoteId == NoteEntity.NOTE_ROOT_ID ? NoteHelper.ROOT_NAME : mParentNote.Title);
 
             if (isSetEncrty)
             {
@@ -816,7 +816,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             #endregion
             if (mDoType != emNoteDoType.Edit && mDoType != emNoteDoType.Merge && UserLimit.IsFreeUserOutNoteSum(this.FindForm()))
             {
-                string pTitle = mParentNote == null ? "根目录" : (mParentNote.Title.Length > 15 ? mParentNote.Title.Substring(0, 15) + "..." : mParentNote.Title);
+                string pTitle = mParentNote == null ? NoteHelper.ROOT_NAME : (mParentNote.Title.Length > 15 ? mParentNote.Title.Substring(0, 15) + "..." : mParentNote.Title);
                 DisMsg("保存失败！" + pTitle + " 超过免费账户笔记数量 " + TITLE_LENGTH.ToString() + "个的限制，请升级至会员账户"); 
                 return false;
             }
@@ -829,7 +829,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             note.IsEncrypt = mIsEncrypt;
             note.Level = short.Parse(btnLevel.Tag.ToString());
             note.Body = mIsEncrypt ? PubSecurity.SimpleEncryptStr(body) : body;
-            note.ParentId = mParentNote == null ? "0" : mParentNote.NoteId;
+            note.ParentId = mParentNote == null ? NoteEntity.NOTE_ROOT_ID : mParentNote.NoteId;
             note.SetTagList(GetTagList());
             note.SetHasBody(HasBody(body));
 
@@ -1085,7 +1085,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
             if (mOldNote.Title.Trim() != txtTitle.Text.Trim()) { return true; }
             if (mOldNote.Level != short.Parse(btnLevel.Tag.ToString())) { return true; }
-            if (mOldNote.ParentId != "0" && mParentNote == null) { return true; }
+            if (mOldNote.ParentId != NoteEntity.NOTE_ROOT_ID && mParentNote == null) { return true; }
             if (mParentNote != null && mOldNote.ParentId != mParentNote.NoteId) { return true; }
 
             IList<Tag> tags = GetTagList();
@@ -1119,11 +1119,11 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             }
 
             var fileName = GetOutFileName();
-            var pdfName = fileName + ".doc";
+            var docName = fileName + ".doc";
 
             var saveDialog = new SaveFileDialog();
             saveDialog.DefaultExt = "doc";
-            saveDialog.FileName = pdfName;
+            saveDialog.FileName = docName;
             if (saveDialog.ShowDialog() != DialogResult.OK) { return; }
 
             Tool.DisFrmMsg("正在导出...", this, 60);
@@ -1136,7 +1136,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             var htmFile = sh.ToTempFile(fileName, sb.ToString());
             try
             {
-                var isSuccess = sh.Htm2Wrod(htmFile, saveDialog.FileName);
+                var isSuccess = sh.Htm2Word(htmFile, saveDialog.FileName);
                 DisMsg(isSuccess ? "导出成功" : "导出失败");
             }
             catch(Exception ex)
@@ -1167,8 +1167,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             Tool.DisFrmMsg("正在导出...", this, 60); 
 
             var sh = new ShareHelper();
-            var sb = new StringBuilder(sh.GetHtml(body, txtTitle.Text)); 
-            var isSuccess = sh.Html2pdf(sb.ToString(), saveDialog.FileName); 
+            var isSuccess = sh.Html2pdf(sh.GetHtml(body, txtTitle.Text), saveDialog.FileName); 
             DisMsg(isSuccess ? "导出成功" : "导出失败，内容中含有非标准Html，请尝试导出为Word");
         }
 
@@ -1244,7 +1243,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 case emNoteHandleType.NoteOrTagNoteSumChange:
                 case emNoteHandleType.FolderOrTagNoteSumChange:
                     NoteEntity noteDb = NoteSys.GetBase(mOldNote.NoteId);
-                    if ((mParentNote == null && noteDb.ParentId == "0") || (mParentNote != null && noteDb.ParentId == mParentNote.NoteId)) { break; }
+                    if ((mParentNote == null && noteDb.ParentId == NoteEntity.NOTE_ROOT_ID) || (mParentNote != null && noteDb.ParentId == mParentNote.NoteId)) { break; }
 
                     this.mOldNote.ParentId = noteDb.ParentId;
                     this.mParentNote = NoteSys.GetBase(noteDb.ParentId);
@@ -1270,11 +1269,11 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
                     break;
                 case emNoteHandleType.SetOften:
-                    NoteEntity oftneNote = NoteSys.GetBase(mOldNote.NoteId);
-                    if (mOldNote.IsOften == oftneNote.IsOften) { break; }
+                    NoteEntity oftenNote = NoteSys.GetBase(mOldNote.NoteId);
+                    if (mOldNote.IsOften == oftenNote.IsOften) { break; }
 
-                    this.mOldNote.IsOften = oftneNote.IsOften;
-                    this.mIsOften = oftneNote.IsOften;
+                    this.mOldNote.IsOften = oftenNote.IsOften;
+                    this.mIsOften = oftenNote.IsOften;
 
                     SetIsOften();
 
@@ -1290,7 +1289,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
         private void CheckParent()
         {
-            if (mParentNote == null || mParentNote.NoteId == "0") { return; }
+            if (mParentNote == null || mParentNote.NoteId == NoteEntity.NOTE_ROOT_ID) { return; }
 
             NoteEntity note = NoteSys.GetBase(mParentNote.NoteId);
 

@@ -13,7 +13,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
     {
         private Note mNote;
         private bool mIsEdit;
-        private string mParentId = "0";
+        private string mParentId = Note.NOTE_ROOT_ID;
 
         /// <summary>
         /// 构造函数
@@ -38,7 +38,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             else
             {
                 Text = "新建文件夹";
-                mParentId = mNote == null ? "0" : mNote.NoteId;
+                mParentId = mNote == null ? Note.NOTE_ROOT_ID : mNote.NoteId;
             }
             SetParentText();
         }
@@ -49,7 +49,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         private void SetParentText()
         {
             Note parent = NoteSys.GetFolderByIdFromCache(mParentId);
-            btnParent.Text = parent == null || parent.NoteId == "0" ? NoteHelper.ROOT_NAME : parent.Title;
+            btnParent.Text = parent == null || parent.NoteId == Note.NOTE_ROOT_ID ? NoteHelper.ROOT_NAME : parent.Title;
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
     /// </summary>
     public partial class FrmFolderSelect : Form
     {
-        private string mStartNoteId = "0";
+        private string mStartNoteId = Note.NOTE_ROOT_ID;
         private Note selectNote;
 
         public FrmFolderSelect(string startNoteId)

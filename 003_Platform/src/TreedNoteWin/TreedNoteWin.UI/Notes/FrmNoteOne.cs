@@ -21,7 +21,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
     public sealed class NoteAddArgs : EventArgs
     {
         public emNoteDoType doType;
-        public string noteId = "0";
+        public string noteId = Note.NOTE_ROOT_ID;
         public string tagId = "";
 
         public NoteAddArgs(emNoteDoType doType, string noteId, string tagId)

@@ -17,7 +17,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         private FrmNoteList mNoteListFrm = new FrmNoteList();
         private FrmTreeList mTreeListFrm = new FrmTreeList();
         private bool mIsStartFolder = true;
-        private string mStartNoteId = "0";
+        private string mStartNoteId = Note.NOTE_ROOT_ID;
 
         public FrmParentSelect(string startNoteId, bool isStartFolder)
         {
@@ -50,26 +50,26 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             if (this.DesignMode || e.Button != MouseButtons.Left)
                 return;
             WinAPI.ReleaseCapture();
-            int me;
+            int sizeCommand;
             if (e.X < 20 & e.Y < 20)
-                me = 4;
+                sizeCommand = 4;
             else if (e.X > (this.Width - 20) & e.Y >(this.Height - 20))
-                me = 8;
+                sizeCommand = 8;
             else if (e.X < 20 & e.Y > (this.Height - 20))
-                me = 7;
+                sizeCommand = 7;
             else if (e.X > (this.Width - 20) & e.Y < 20)
-                me = 5;
+                sizeCommand = 5;
             else if (e.X < 10)
-                me = 1;
+                sizeCommand = 1;
             else if (e.X > (this.Width - 10))
-                me = 2;
+                sizeCommand = 2;
             else if (e.Y < 10)
-                me = 3;
+                sizeCommand = 3;
             else if (e.Y > (this.Height - 10))
-                me = 6;
+                sizeCommand = 6;
             else return;
-            me = unchecked((int)(0xF000 + me));
-            WinAPI.SendMessage(this.Handle, WinAPI.WM_SYSCOMMAND, me, 0);
+            sizeCommand = 0xF000 + sizeCommand;
+            WinAPI.SendMessage(this.Handle, WinAPI.WM_SYSCOMMAND, sizeCommand, 0);
 
         }
         protected override void OnMouseMove(MouseEventArgs e)
@@ -101,7 +101,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             get
             {
                 CreateParams paras = base.CreateParams;
-                paras.Style = paras.Style | 0x80000 | 0x10000 | 0x20000;
+                paras.Style = paras.Style | WinAPI.WS_SYSMENU | WinAPI.WS_MAXIMIZEBOX | WinAPI.WS_MINIMIZEBOX;
                 return paras;
             }
         }
@@ -183,7 +183,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     frm.SetAddParam(emNoteDoType.AddChild, "", arg.tagId);
                     break;
                 default:
-                    frm.SetAddParam(emNoteDoType.AddChild, "0", "");
+                    frm.SetAddParam(emNoteDoType.AddChild, Note.NOTE_ROOT_ID, "");
                     break;
             }
 
@@ -230,7 +230,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 Note note = NoteSys.GetBase(param.ListFactor);
                 if (note == null)
                 {
-                    BindList(new NoteListParam(emNoteListType.Folder, "0"));
+                    BindList(new NoteListParam(emNoteListType.Folder, Note.NOTE_ROOT_ID));
                     return;
                 }
                 mTreeListFrm.BindNote(note);
@@ -310,10 +310,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 case emNoteListType.Folder:
                 case emNoteListType.Note:
                     //如果选择是全部笔记返回0
-                    if (mCurrListParam.ListType == emNoteListType.Folder && mCurrListParam.ListFactor == "0")
+                    if (mCurrListParam.ListType == emNoteListType.Folder && mCurrListParam.ListFactor == Note.NOTE_ROOT_ID)
                     {
                         Note nt = new Note();
-                        nt.NoteId = "0";
+                        nt.NoteId = Note.NOTE_ROOT_ID;
                         SelectNote(nt);
                     }
                     else

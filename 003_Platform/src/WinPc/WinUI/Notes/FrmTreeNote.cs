@@ -136,7 +136,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 Note note = NoteSys.GetBase(param.ListFactor);
                 if (note == null)
                 {
-                    this.BindList(new NoteListParam(emNoteListType.Folder, "0"));
+                    this.BindList(new NoteListParam(emNoteListType.Folder, Note.NOTE_ROOT_ID));
                     return;
                 }
                 mTreeListFrm.BindNote(note);

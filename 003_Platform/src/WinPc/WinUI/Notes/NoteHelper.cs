@@ -170,8 +170,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                             root.Body = PubSecurity.SimpleDecryptStr(root.Body);
                             AnnexUtil.DecryptAnnex(root);//解密附件
                         }
-                        string temp = AnnexUtil.ReplaceAnnexPath(root);
-                        sb.Append("<p>" + temp + "</p>");
+                        sb.Append("<p>" + AnnexUtil.ReplaceAnnexPath(root) + "</p>");
                     }
                 }
                 else

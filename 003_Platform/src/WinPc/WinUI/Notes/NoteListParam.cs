@@ -70,7 +70,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             switch (this.mType)
             {
                 case emNoteListType.Folder:
-                    if (mFactor == "0")
+                    if (mFactor == Note.NOTE_ROOT_ID)
                     {
                         return NoteHelper.ROOT_NAME;
                     }

@@ -45,17 +45,17 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     "", errorText, cellStyle, advancedBorderStyle, paintParts);
             if (value == null)
                 return;
-            ListItemData l = (ListItemData)value;
-            string title = l.DataType == emItemDataType.Note ? l.DataNote.Title : l.DataTag.Name;
+            ListItemData itemData = (ListItemData)value;
+            string title = itemData.DataType == emItemDataType.Note ? itemData.DataNote.Title : itemData.DataTag.Name;
             Font font = cellStyle.Font;
             Size size = TextRenderer.MeasureText("是", font);
             Rectangle r = new Rectangle(cellBounds.X, cellBounds.Y + 6, cellBounds.Width, size.Height);
             TextRenderer.DrawText(graphics, title, font, r, cellStyle.ForeColor, TextFormatFlags.EndEllipsis);
 
             r.Y += size.Height + 2;
-            if (l.DataType == emItemDataType.Note)
+            if (itemData.DataType == emItemDataType.Note)
             {
-                Note n = l.DataNote;
+                Note n = itemData.DataNote;
                 string dateStr = DateTimeSys.ToDateStr(n.LastEditTime);
                 Size dateSize = TextRenderer.MeasureText(dateStr, font);
                 Rectangle dateRec = new Rectangle(r.X, r.Y, dateSize.Width, dateSize.Height);
@@ -63,13 +63,13 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
                 r.X += dateSize.Width + 5;
                 r.Width -= dateSize.Width + 5;
-                int usNum = n.ChildSum;
-                Size usSize = TextRenderer.MeasureText(usNum.ToString(), font);
-                Rectangle usRec = new Rectangle(r.X, r.Y, usSize.Width, usSize.Height);
-                TextRenderer.DrawText(graphics, n.ChildSum.ToString(), font, usRec, GetLevelColor(n.Level));
+                int childSum = n.ChildSum;
+                Size childSumSize = TextRenderer.MeasureText(childSum.ToString(), font);
+                Rectangle childSumRec = new Rectangle(r.X, r.Y, childSumSize.Width, childSumSize.Height);
+                TextRenderer.DrawText(graphics, n.ChildSum.ToString(), font, childSumRec, GetLevelColor(n.Level));
 
-                r.X += usSize.Width + 5;
-                r.Width -= usSize.Width + 5;
+                r.X += childSumSize.Width + 5;
+                r.Width -= childSumSize.Width + 5;
                 if (n.IsEncrypt)
                 {
                     graphics.DrawImage(Resources.lock10, new Point(r.X, r.Y + 3));
@@ -87,10 +87,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             }
             else
             {
-                int syNum = l.DataTag.NoteSum;
-                Size sySize = TextRenderer.MeasureText(syNum.ToString(), font);
-                Rectangle syRec = new Rectangle(r.X, r.Y, sySize.Width, sySize.Height);
-                TextRenderer.DrawText(graphics, l.DataTag.NoteSum.ToString(), font, syRec, Color.Gray);
+                int noteSum = itemData.DataTag.NoteSum;
+                Size noteSumSize = TextRenderer.MeasureText(noteSum.ToString(), font);
+                Rectangle noteSumRec = new Rectangle(r.X, r.Y, noteSumSize.Width, noteSumSize.Height);
+                TextRenderer.DrawText(graphics, itemData.DataTag.NoteSum.ToString(), font, noteSumRec, Color.Gray);
             }
         }
         /// <summary>

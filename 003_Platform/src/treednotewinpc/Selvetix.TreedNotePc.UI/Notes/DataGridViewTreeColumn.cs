@@ -101,7 +101,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     r.X += tagSize.Width;
                 }
                 r.Width = 20;
-                DragFlagImg(graphics, r, n.Note);
+                DrawFlagImg(graphics, r, n.Note);
             }
             else
             {
@@ -132,14 +132,14 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
 
                 if (isEncryOrContent)
                 {
-                    DragFlagImg(graphics, r, n.Note);
+                    DrawFlagImg(graphics, r, n.Note);
                 }
             }
         }
         /// <summary>
         /// 绘制加密/边界 图片
         /// </summary>
-        private void DragFlagImg(Graphics g, Rectangle r, Note note)
+        private void DrawFlagImg(Graphics g, Rectangle r, Note note)
         {
             if (note.IsEncrypt)
             {

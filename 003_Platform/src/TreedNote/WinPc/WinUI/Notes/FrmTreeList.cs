@@ -197,15 +197,15 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             int selindex = dvList.SelectedCells.Count > 0 ?
                 dvList.SelectedCells[0].RowIndex : -1;
             //记住滚动位置
-            int newendindex = dvList.FirstDisplayedScrollingRowIndex;//第一行
+            int scrollIndex = dvList.FirstDisplayedScrollingRowIndex;//第一行
             //绑定
             BindDataAndGridView();
 
 
             //恢复滚动位置
             mIsBindGriding = true;//正在绑定
-            if (newendindex > 0 && dvList.Rows.Count > newendindex)
-                dvList.FirstDisplayedScrollingRowIndex = newendindex;
+            if (scrollIndex > 0 && dvList.Rows.Count > scrollIndex)
+                dvList.FirstDisplayedScrollingRowIndex = scrollIndex;
 
             //恢复选中行
             if (selindex >= 0 && dvList.RowCount > selindex)
@@ -279,10 +279,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         {
             List<Note> list = new List<Note>();
             //从上到下
-            foreach (DataGridViewCell var in dvList.SelectedCells)
+            foreach (DataGridViewCell cell in dvList.SelectedCells)
             {
-                if (var.ColumnIndex == 0)
-                    list.Add(((NoteTreeData)var.Value).Note);
+                if (cell.ColumnIndex == 0)
+                    list.Add(((NoteTreeData)cell.Value).Note);
             }
             return list;
         }
@@ -545,9 +545,9 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             if (mIsBindGriding)
                 return;
 
-            NoteTreeData var = mDataProvider.List[e.RowIndex];
+            NoteTreeData data = mDataProvider.List[e.RowIndex];
 
-            DelayDo(300, () => DisNoteOnSelected(var.Note));
+            DelayDo(300, () => DisNoteOnSelected(data.Note));
 
         }
 
@@ -601,15 +601,15 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 || e.RowIndex >= mDataProvider.List.Count)
                 return;
 
-            NoteTreeData var = mDataProvider.List[e.RowIndex];
+            NoteTreeData data = mDataProvider.List[e.RowIndex];
 
-            if (var == null)//数据不正常
+            if (data == null)//数据不正常
                 return;
 
             if (e.ColumnIndex == 1)//单选
             {
                 if (NoteSelectedOne != null)
-                    NoteSelectedOne(new NoteSelectHandleArgs(var.Note));
+                    NoteSelectedOne(new NoteSelectHandleArgs(data.Note));
                 return;
             }
 
@@ -618,7 +618,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 return;
 
             if (e.ColumnIndex == 0)
-                BindNote(var.Note);
+                BindNote(data.Note);
         }
 
 
@@ -633,8 +633,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         {
             if (e.RowIndex < 0 || e.RowIndex >= mDataProvider.List.Count)
                 return;
-            NoteTreeData var = mDataProvider.List[e.RowIndex];
-            BindNote(var.Note);
+            NoteTreeData data = mDataProvider.List[e.RowIndex];
+            BindNote(data.Note);
         }
         #endregion
 
@@ -647,8 +647,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
         {
             if (dvList.CurrentRow == null)
                 return null;
-            NoteTreeData var = (NoteTreeData)dvList.CurrentRow.Cells[0].Value;
-            return var.Note;
+            NoteTreeData data = (NoteTreeData)dvList.CurrentRow.Cells[0].Value;
+            return data.Note;
         }
 
         private void dvList_KeyDown(object sender, KeyEventArgs e)
@@ -843,10 +843,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 return;
 
             StringBuilder sb = new StringBuilder();
-            foreach (var var in templist)
+            foreach (var note in templist)
             {
-                sb.Append(var.NoteId).Append(',');
-                if (var.IsEncrypt)
+                sb.Append(note.NoteId).Append(',');
+                if (note.IsEncrypt)
                 {
                     encrypt = true;
                 }
@@ -877,10 +877,10 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 return;
 
             StringBuilder sb = new StringBuilder();
-            foreach (var var in templist)
+            foreach (var note in templist)
             {
-                sb.Append(var.NoteId).Append(',');
-                if (var.IsEncrypt)
+                sb.Append(note.NoteId).Append(',');
+                if (note.IsEncrypt)
                 {
                     encrypt = true;
                 }
@@ -910,7 +910,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 return;
 
             FrmParentSelect frm = new FrmParentSelect(
-                mNote == null ? "0" : mNote.NoteId,
+                mNote == null ? Note.NOTE_ROOT_ID : mNote.NoteId,
                 mNote == null || mNote.NoteType == emNoteType.Folder);
             if (frm.ShowDialog(this) != DialogResult.OK)
                 return;
@@ -918,7 +918,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
             NoteSys sys = new NoteSys();
             Note newparent = frm.SelectedNote;
 
-            List<Note> parentnotes = new List<Note>();
+            List<Note> movingNotes = new List<Note>();
             //先检查是否是自己或自己子孙的一个，是则跳过
             foreach (var sel in selectlist)
             {
@@ -927,19 +927,19 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                     Tool.DisFrmMsg("上级不能是自己或子孙", this);
                 }
                 else
-                    parentnotes.Add(sel);
+                    movingNotes.Add(sel);
             }
-            if (parentnotes.Count < 1)
+            if (movingNotes.Count < 1)
                 return;
 
             //设置上级
-            if (sys.SetParent(parentnotes, newparent.NoteId))
+            if (sys.SetParent(movingNotes, newparent.NoteId))
             {
                 //检查是否要上级加密
                 if (newparent != null && newparent.IsEncrypt)
                     new NoteHelper().DataAndAnnexEncryDecry(selectlist, true, false);
 
-                Tool.DisMsgAtMain("移动到 " + (newparent.NoteId == "0" ? "根目录" : newparent.Title));
+                Tool.DisMsgAtMain("移动到 " + (newparent.NoteId == Note.NOTE_ROOT_ID ? NoteHelper.ROOT_NAME : newparent.Title));
 
             }
             else
@@ -1137,8 +1137,8 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Notes
                 return;
 
             StringBuilder sb = new StringBuilder();
-            foreach (var var in selectlist)
-                sb.AppendLine(var.Title);
+            foreach (var note in selectlist)
+                sb.AppendLine(note.Title);
             Clipboard.SetDataObject(sb.ToString(), true);
 
             Tool.DisFrmMsg("标题已复制到剪贴板", this);
