@@ -276,7 +276,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
                     return;
                 }
                 sizeCommand = 61440 + sizeCommand;
-                WinAPI.SendMessage(this.Handle, WinAPI.WM_SYSCOMMAND, sizeCommand, 0);//WM_SYSCOMMAND
+                WinAPI.SendMessage(this.Handle, WinAPI.WM_SYSCOMMAND, sizeCommand, 0);
             }
         }
 
@@ -323,7 +323,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             get
             {
                 CreateParams cp = base.CreateParams;
-                cp.Style |= (WinAPI.WS_SYSMENU | WinAPI.WS_MAXIMIZEBOX | WinAPI.WS_MINIMIZEBOX);//WS_SYSMENU | WS_MAXIMIZEBOX | WS_MINIMIZEBOX
+                cp.Style |= (WinAPI.WS_SYSMENU | WinAPI.WS_MAXIMIZEBOX | WinAPI.WS_MINIMIZEBOX);
                 return cp;
             }
         }
