@@ -584,13 +584,21 @@ namespace Selvetix.TreedNote.WinPc.WinUI
 
         private void tvMain_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            NavNodeClass nc = (NavNodeClass)e.Node.Tag;
-            if (e.Button != MouseButtons.Left || nc.mNodeType == Notes.emNoteListType.Lately
-                || nc.mNodeType == Notes.emNoteListType.Often || nc.ID == "0")
+            if (e.Button != MouseButtons.Left || IsFixedNode((NavNodeClass)e.Node.Tag))
             {
                 return;
             }
             tsmiEdit_Click(sender,EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// 最近、常用.星标与根结点：不可编辑，不可拖动
+        /// </summary>
+        private static bool IsFixedNode(NavNodeClass nc)
+        {
+            return nc.mNodeType == Notes.emNoteListType.Lately ||
+                nc.mNodeType == Notes.emNoteListType.Often ||
+                nc.ID == Entity.Note.NOTE_ROOT_ID || nc.ID == Entity.Tag.TAG_ROOT_ID;
         }
 
         /// <summary>
@@ -767,9 +775,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             TreeNode node = (TreeNode)e.Item;
 
             NavNodeClass nc = (NavNodeClass)node.Tag;
-            if (nc.mNodeType == Notes.emNoteListType.Lately ||
-                nc.mNodeType == Notes.emNoteListType.Often 
-                || nc.ID == Entity.Note.NOTE_ROOT_ID || nc.ID == Entity.Tag.TAG_ROOT_ID)
+            if (IsFixedNode(nc))
                 return;
             this.DoDragDrop(nc, DragDropEffects.All);
         }
@@ -784,9 +790,7 @@ namespace Selvetix.TreedNote.WinPc.WinUI
             }
 
             NavNodeClass nc = (NavNodeClass)hoverNode.Tag;
-            if (nc.mNodeType == Notes.emNoteListType.Lately ||
-                nc.mNodeType == Notes.emNoteListType.Often ||
-                nc.ID == Entity.Note.NOTE_ROOT_ID || nc.ID == Entity.Tag.TAG_ROOT_ID)
+            if (IsFixedNode(nc))
             {
                 e.Effect = DragDropEffects.None;
                 return;
