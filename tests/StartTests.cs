@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -119,7 +120,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         }
 
         [Fact]
-        public void RightClickedFolderIsTheOneTheMenuDeletes()
+        public void DraggedFolderIsSortedBeforeTheFolderUnderItAndTheRightClickedOneIsDeleted()
         {
             Note alpha = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "F-Alpha" };
             Note beta = new Note { ParentId = Note.NOTE_ROOT_ID, Title = "F-Beta" };
@@ -129,6 +130,22 @@ namespace Selvetix.TreedNote.WinPc.Tests
             TreeView nav;
             using (FrmMain main = OpenMain(out nav))
             {
+                object dragged = FormDriver.Node(nav, n => ((NavNodeClass)n.Tag).ID == beta.NoteId).Tag;
+                // the tree's own drag event over a node, with the effect None that the host starts a drag with
+                DragEventArgs Drag(string handler, string id)
+                {
+                    TreeNode over = FormDriver.Node(nav, n => ((NavNodeClass)n.Tag).ID == id);
+                    over.EnsureVisible();
+                    Point at = nav.PointToScreen(new Point(over.Bounds.X + 5, over.Bounds.Y + 5));
+                    DragEventArgs e = new DragEventArgs(new DataObject(dragged), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.None);
+                    typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(nav, new object[] { e });
+                    return e;
+                }
+                Assert.Equal(DragDropEffects.None, Drag("OnDragOver", "Lately").Effect);
+                Assert.Equal(DragDropEffects.Move, Drag("OnDragOver", alpha.NoteId).Effect);
+                Drag("OnDragDrop", alpha.NoteId);
+                Assert.True(NoteSys.GetBase(beta.NoteId).SortNumber < NoteSys.GetBase(alpha.NoteId).SortNumber);
+
                 TreeNode node = FormDriver.Node(nav, n => n.Text.StartsWith("F-Beta"));
                 FormDriver.Confirm();
                 NavMenu(main, nav, node, "tsmiDel");

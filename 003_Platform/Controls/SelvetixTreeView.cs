@@ -36,6 +36,16 @@ namespace Selvetix.TreedNote.WinPc.WinUI.Controls
             }
         }
 
+        /// <summary>
+        /// 拖动默认按移动接受，窗体的 DragOver 再决定不可放下的节点
+        /// </summary>
+        /// <param name="drgevent"></param>
+        protected override void OnDragOver(DragEventArgs drgevent)
+        {
+            drgevent.Effect = DragDropEffects.Move;
+            base.OnDragOver(drgevent);
+        }
+
         protected override void OnDragLeave(EventArgs e)
         {
             NodeHover(null);
