@@ -27,6 +27,14 @@ namespace Selvetix.TreedNote.WinPc.Tests
         }
 
         /// <summary>
+        /// Raises an event through the control's own protected handler (OnDragDrop, OnMouseDown, …), as the host does.
+        /// </summary>
+        public static void Raise(Control control, string handler, EventArgs e)
+        {
+            control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
+        /// <summary>
         /// The first node of a tree, at any depth, that matches.
         /// </summary>
         public static TreeNode Node(TreeView tree, Func<TreeNode, bool> match)

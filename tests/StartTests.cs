@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Selvetix.TreedNote.WinPc.Entity;
 using Selvetix.TreedNote.WinPc.Sys;
@@ -88,8 +87,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
         /// </summary>
         private static void NavMenu(FrmMain main, TreeView nav, TreeNode node, string item)
         {
-            typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(nav, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, 0, 0) });
+            FormDriver.Raise(nav, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, 0, 0));
             FormDriver.Field<ToolStripMenuItem>(FormDriver.Field<Form>(main, "mLeftNavBarFrm"), item).PerformClick();
         }
 
@@ -113,8 +111,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
                 foreach (TreeNode node in nav.Nodes.Cast<TreeNode>().Where(n => new[] { "Often", "Lately" }.Contains(((NavNodeClass)n.Tag).ID)))
                     foreach (int clicks in new[] { 1, 2 })
                         foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
-                            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(nav,
-                                new object[] { new MouseEventArgs(MouseButtons.Left, clicks, node.Bounds.X + 5, node.Bounds.Y + 5, 0) });
+                            FormDriver.Raise(nav, handler, new MouseEventArgs(MouseButtons.Left, clicks, node.Bounds.X + 5, node.Bounds.Y + 5, 0));
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Modal);
             }
         }
@@ -138,7 +135,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
                     over.EnsureVisible();
                     Point at = nav.PointToScreen(new Point(over.Bounds.X + 5, over.Bounds.Y + 5));
                     DragEventArgs e = new DragEventArgs(new DataObject(dragged), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.None);
-                    typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(nav, new object[] { e });
+                    FormDriver.Raise(nav, handler, e);
                     return e;
                 }
                 Assert.Equal(DragDropEffects.None, Drag("OnDragOver", "Lately").Effect);

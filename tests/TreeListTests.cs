@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Selvetix.TreedNote.WinPc.Entity;
 using Selvetix.TreedNote.WinPc.Sys;
@@ -148,7 +147,7 @@ namespace Selvetix.TreedNote.WinPc.Tests
                 Rectangle target = grid.RectangleToScreen(grid.GetRowDisplayRectangle(1, false));
                 DragEventArgs drop = new DragEventArgs(new DataObject(grid.Rows[3].Cells[0].Value), 0,
                     target.X + 5, target.Y + 5, DragDropEffects.All, DragDropEffects.Move);
-                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { drop });
+                Raise(grid, "OnDragDrop", drop);
             }
             Assert.Equal(new[] { "拖2", "拖0", "拖1" }, NoteSys.GetChilds(note.NoteId).Select(n => n.Title).ToArray());
         }
