@@ -19,6 +19,8 @@ namespace Selvetix.TreedNote.WinPc.Tests
             SyncDataHandleArgs got = null;
             SyncDataHandler h = a => got = a;
             AnnexSync.SyncAnnexCompleted += h;
+            // the sync's completions go to the thread pool: waiting for them, xunit's context would run the next tests, and their forms, on another thread
+            SynchronizationContext.SetSynchronizationContext(null);
             Assert.True(AnnexSync.GetInstance().BeginSyncAnnex());
             for (int i = 0; i < 600 && got == null; i++)
             {

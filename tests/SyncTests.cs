@@ -79,6 +79,8 @@ namespace Selvetix.TreedNote.WinPc.Tests
             ManualResetEvent done = new ManualResetEvent(false);
             SyncDataHandler h = a => { if (!a.Success || a.IsEnd) { got = a; done.Set(); } };
             SyncDataSys.SyncDataCompleted += h;
+            // the sync's completions go to the thread pool: waiting for them, xunit's context would run the next tests, and their forms, on another thread
+            SynchronizationContext.SetSynchronizationContext(null);
             Assert.Equal(1, SyncDataSys.GetInstance().BeginSyncData(email, pw));
             done.WaitOne(30000);
             SyncDataSys.SyncDataCompleted -= h;
